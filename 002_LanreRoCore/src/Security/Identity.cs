@@ -1,0 +1,6 @@
+namespace LanreRo.Core.Security
+{
+    public class Identity
+    {
+    }
+}

@@ -1,0 +1,45 @@
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using MvvmCross.Binding.Droid.BindingContext;
+using MvvmCross.Binding.Droid.Views;
+using LanreRo.Core.Report.Contract.Dto;
+
+namespace LanreRo.Droid.Views.Report
+{
+    /// <summary>
+    /// Lists completed reports and hides the status and number fields for skill-level templates.
+    /// </summary>
+    public class ReportListViewItemAdapter : MvxAdapter<ReportCompleteDto>
+    {
+        private readonly Activity _activity;
+        public ReportListViewItemAdapter(Activity activity, IMvxAndroidBindingContext bindingContext)
+        : base(activity, bindingContext)
+        {
+            _activity = activity;
+        }
+
+        protected override View GetBindableView(View convertView, object dataContext, int templateId)
+        {
+            // The base call inflates or reuses the row and binds it to dataContext before the
+            // visibility is changed here.
+            var view = base.GetBindableView(convertView, dataContext, templateId);
+
+            var reportDto = dataContext as ReportCompleteDto;
+            var statusTxt = view.FindViewById<TextView>(Resource.Id.txtStatus);
+            var dateTxt = view.FindViewById<TextView>(Resource.Id.txtNumber);
+
+            // Template must not be null for a non-null report, or this throws. Rows are only
+            // hidden here and never shown again, so a recycled row from a skill-level report keeps
+            // these views hidden unless the binding resets them.
+            if (reportDto != null && reportDto.Template.Type == TemplateType.SkillLevel)
+            {
+                statusTxt.Visibility =  ViewStates.Gone;
+                dateTxt.Visibility = ViewStates.Gone;
+            }
+
+            return view;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Calnetro.Dbc;
+using Calnetro.Core.Core.Resolver;
+
+namespace Calnetro.Core.Configuration
+{
+    /// <summary>
+    /// Has no members; it only serves as a common base type.
+    /// </summary>
+    public class BaseConfiguration
+    {
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace Calnetro.Core.Messages
+{
+  /// <summary>
+  /// Normal is zero, the default.
+  /// </summary>
+  public enum MessageType
+  {
+    Normal = 0,
+    Error = 1,
+    Success = 2,
+    Toast = 3,
+    Progress = 4
+  }
+}

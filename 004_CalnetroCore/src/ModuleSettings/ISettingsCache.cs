@@ -1,0 +1,16 @@
+namespace Calnetro.Core.ModuleSettings
+{
+  /// <summary>
+  /// Caches settings objects by key.
+  /// </summary>
+  public interface ISettingsCache
+  {
+    T Get<T>(string name) where T : class;
+
+    void Add (object o, string key);
+
+    void Remove (string key);
+
+    void Clear ();
+  }
+}

@@ -1,0 +1,14 @@
+using System.ComponentModel;
+
+namespace Calnetro.Core.Network
+{
+  /// <summary>
+  /// json is the default and the first value.
+  /// </summary>
+  [DefaultValue(json)]
+  public enum ContentType
+  {
+    json,
+    text
+  }
+}
