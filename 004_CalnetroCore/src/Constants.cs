@@ -1,4 +1,4 @@
-using Calnetro.Core.Core.Resolver;
+using static Calnetro.Core.Core.Resolver;
 
 namespace Calnetro.Core
 {

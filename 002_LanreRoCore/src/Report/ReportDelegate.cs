@@ -52,7 +52,7 @@ namespace LanreRo.Core.Report
 			
 			var response = await JsonClient.RequestAsync<ReportSearchResultDto>(x, "Report.List", Method.POST, ContentType.JSON);
 			
-			if (response.HttpStatusCode == System.Net.HttpStatusCode.OK)
+			if (response.HttpStatusCode == (int)System.Net.HttpStatusCode.OK)
 			{
 				return response.Data;
 			}
@@ -95,7 +95,7 @@ namespace LanreRo.Core.Report
 		{
 			var response = await JsonClient.RequestAsync<ReportActionResultDto>(report, "Report.Update", Method.POST, ContentType.JSON);
 			
-			if (response.HttpStatusCode == System.Net.HttpStatusCode.OK)
+			if (response.HttpStatusCode == (int)System.Net.HttpStatusCode.OK)
 			{
 				// A draft that reached the server no longer needs its local copy, so it is removed
 				// after the upload succeeds.
@@ -134,7 +134,7 @@ namespace LanreRo.Core.Report
 			// selected template.
 			var response = await JsonClient.RequestAsync<ReportCompleteDto>(new{ Id = id, User = BaseAppSession.Current.Get<UserDto>("CurrentUser"), CustomTemplate = new ReportTemplateDto{ Id = selectedTemplateId.HasValue ? selectedTemplateId.Value : Guid.Empty } }, "Report.Detail", Method.POST, ContentType.JSON);
 			
-			if (response.HttpStatusCode == System.Net.HttpStatusCode.OK)
+			if (response.HttpStatusCode == (int)System.Net.HttpStatusCode.OK)
 			{                
 				return response.Data;
 			}
@@ -170,7 +170,7 @@ namespace LanreRo.Core.Report
 		{
 			var response = await JsonClient.RequestAsync<ReportTemplateSearchResultDto>(user, "Report.GetTemplates", Method.POST, ContentType.JSON);
 
-			if (response.HttpStatusCode == System.Net.HttpStatusCode.OK)
+			if (response.HttpStatusCode == (int)System.Net.HttpStatusCode.OK)
 			{
 				// Every fetched template is cached locally, so the same list is available offline.
 				foreach(ReportTemplateDto template in response.Data.Templates) {
@@ -226,7 +226,7 @@ namespace LanreRo.Core.Report
 			
 			var response = await JsonClient.RequestAsync<SendMessageResultDto>(x, "Report.SendMessage", Method.POST, ContentType.JSON);
 			
-			if (response.HttpStatusCode == System.Net.HttpStatusCode.OK)
+			if (response.HttpStatusCode == (int)System.Net.HttpStatusCode.OK)
 			{
 				return response.Data;
 			}

@@ -206,6 +206,15 @@ namespace LanreRo.Core.Security
             throw new JsonClientException(res.TextData, res.HttpStatusCode);
         }
 
+        /// <summary>
+        /// Whether the signed-in user's role has this name.
+        /// </summary>
+        public bool IsUserInRole(string roleName)
+        {
+            var user = Calnetro.Core.Session.BaseAppSession.Current.Get<UserDto>("CurrentUser");
+            return user != null && user.Role.ToString() == roleName;
+        }
+
         public async Task<VersionResultDto> GetRequiredAppVer()
         {
             Result<VersionResultDto> res = await JsonClient.RequestAsync<VersionResultDto>(null, "User.GetRequiredAppVer", Method.POST);

@@ -1,6 +1,7 @@
 namespace LanreRo.Core.Security
 {
-    public class SecurityPrincipalContext 
+    public class SecurityPrincipalContext : ISecurityPrincipalContex
     {
+        public IDalnetixPrincipal CurrentPrincipal { get; set; }
     }
 }

@@ -1,5 +1,5 @@
 using Calnetro.Dbc;
-using Calnetro.Core.Core.Resolver;
+using static Calnetro.Core.Core.Resolver;
 
 namespace Calnetro.Core.Configuration
 {

@@ -6,11 +6,13 @@ using System.Linq;
 using System.Xml.Linq;
 using Calnetro.Dbc;
 using Calnetro.Core.Core;
-using Calnetro.Core.Core.Resolver;
+using static Calnetro.Core.Core.Resolver;
 using Calnetro.Core.PCLSupport;
 
 namespace Calnetro.Core.Configuration
 {
+    using Mvx = MvvmCross.Platform.Mvx; // Calnetro.Core.Mvx, a namespace, would hide the class
+
     /// <summary>
     /// Reads the XML at Constants.Instance.ConfigLocation once. ConfigureBindings reads
     /// bindings/bind; Configure reads the element under objects named after the object's full type

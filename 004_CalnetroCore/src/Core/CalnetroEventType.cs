@@ -9,6 +9,7 @@ namespace Calnetro.Core.Core
   public enum CalnetroEventType
   {
     Diagnostic = 0,
-    Error = 1
+    Error = 1,
+    Info = 2
   }
 }

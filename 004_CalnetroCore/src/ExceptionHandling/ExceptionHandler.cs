@@ -4,7 +4,7 @@ using Microsoft.Practices.EnterpriseLibrary.ExceptionHandling;
 using MvvmCross.Localization;
 using MvvmCross.Plugins.Messenger;
 using Calnetro.Dbc;
-using Calnetro.Core.Core.Resolver;
+using static Calnetro.Core.Core.Resolver;
 
 namespace Calnetro.Core.ExceptionHandling
 {
@@ -92,7 +92,7 @@ namespace Calnetro.Core.ExceptionHandling
         /// Builds a fresh context on every call, so the shown flag never carries over between
         /// exceptions. An empty msgres is left out, so handlers fall back to their own text.
         /// </summary>
-        public static bool HandleException(Exception exc, string msgres, bool silent = false)
+        public static bool HandleException(Exception exc, string msgres = null, bool silent = false)
         {
             var ctx = new Dictionary<string, object>();
             if (!string.IsNullOrEmpty(msgres))

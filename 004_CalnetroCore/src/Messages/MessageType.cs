@@ -9,6 +9,9 @@ namespace Calnetro.Core.Messages
     Error = 1,
     Success = 2,
     Toast = 3,
-    Progress = 4
+    Progress = 4,
+    Fetching = 5,
+    Warning = 6,
+    Information = 7
   }
 }

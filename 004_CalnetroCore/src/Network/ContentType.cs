@@ -9,6 +9,7 @@ namespace Calnetro.Core.Network
   public enum ContentType
   {
     json,
-    text
+    text,
+    JSON = json
   }
 }

@@ -29,7 +29,7 @@ namespace Calnetro.Core.Network
         void RequestAsync<T>(object param, string serviceType, Method met, ContentType type, Action<Result<T>> complete)
             where T : new();
 
-        Task<Result<T>> RequestAsync<T>(object param, string serviceType, Method met, ContentType type) where T : new();
+        Task<Result<T>> RequestAsync<T>(object param, string serviceType, Method met, ContentType type = ContentType.json) where T : new();
 
         /// <summary>
         /// A variant that retries the request.

@@ -10,6 +10,7 @@ namespace Calnetro.Core.Network
     public enum Method
     {
         GET,
-        POST
+        POST,
+        Post = POST
     }
 }

@@ -11,6 +11,8 @@ namespace Calnetro.Core.Network
     ForceOnline = 0,
     ForceOnlineSilent = 1,
     Unspecified = 2,
-    ForceOffline = 3
+    ForceOffline = 3,
+    RequiresNew = 4,
+    StoreError = 5
   }
 }

@@ -17,7 +17,7 @@ namespace LanreRo.Core.Report.Helper
 
             foreach (var constraint in field.Constraints)
                 {
-                if (constraint.Type == ReportFieldConstraintType.Visibility)
+                if (constraint.Type == ReportFieldConstraintType.Visible)
                     {
                     try
                         {

@@ -3,7 +3,7 @@ using MvvmCross.Plugins.Messenger;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Calnetro.Core.CommonBusiness.Dao.Contract;
-using Calnetro.Core.Core.Resolver;
+using static Calnetro.Core.Core.Resolver;
 using Calnetro.Core.Network;
 using Calnetro.Core.Messages;
 using System;

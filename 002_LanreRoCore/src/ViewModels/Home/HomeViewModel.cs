@@ -4,7 +4,7 @@ using LanreRo.Core.ViewModels.Common;
 using MvvmCross.Plugins.Messenger;
 using System.Windows.Input;
 using Calnetro.Core.CommonBusiness;
-using Calnetro.Core.Core.Resolver;
+using static Calnetro.Core.Core.Resolver;
 
 using Calnetro.Core.Network;
 using Calnetro.Core.Messages;

@@ -10,7 +10,7 @@ using LanreRo.Core.ViewModels.Home;
 using Calnetro.Core.CommonBusiness;
 using Calnetro.Core.CommonBusiness.Dao.Contract;
 using Calnetro.Core.Core;
-using Calnetro.Core.Core.Resolver;
+using static Calnetro.Core.Core.Resolver;
 using Calnetro.Core.ExceptionHandling;
 using Calnetro.Core.Localization;
 using Calnetro.Core.Messages;

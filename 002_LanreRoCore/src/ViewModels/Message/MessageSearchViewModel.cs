@@ -117,7 +117,7 @@ namespace LanreRo.Core.ViewModels.Message
 	        IsBusy = true;
 	        try
 	        {
-	            MessageSearchResultDto messageSearch = await MessageDelegate.List(null, false, true, max: 12);
+	            MessageSearchResultDto messageSearch = await MessageDelegate.List(null, false, true, count: 12);
 	            Messages = messageSearch.Messages.OrderByDescending(x => x.CreatedDate).ToList();
 	            IsFilterActive = messageSearch.IsFilterActive;
             }

@@ -230,7 +230,7 @@ namespace LanreRo.Core.ViewModels.Report
                 try
                 {
                     // Deletion is a status change sent through Update, not a separate delete call.
-                    Report.Status = ReportStatus.Deleted;
+                    Report.Status = (int)ReportStatus.Deleted;
                     var result = await ReportDelegate.Update(Report);
                     if (result.IsValid)
                     {

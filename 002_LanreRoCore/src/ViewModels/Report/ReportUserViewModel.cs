@@ -146,7 +146,7 @@ namespace LanreRo.Core.ViewModels.Report
                 }
             }
             Session.Add(SelectedUserKey, SelectedUser);
-            ShowViewModel<ReportViewModel>(new { id = SelectedTemplate.Template.Id });
+            ShowViewModel<ReportViewModel>(new { id = "", templateId = SelectedTemplate.Template.Id });
         }
 
         MvxCommand _loadUsersCommand;

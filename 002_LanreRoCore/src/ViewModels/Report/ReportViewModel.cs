@@ -622,7 +622,7 @@ namespace LanreRo.Core.ViewModels.Report
 		}
 		private void DoFullScreenCommand()
 		{
-			ShowViewModel<ImageViewModel>(new { imageUrl = ImageUrl});
+			ShowViewModel<ImageViewModel>(new { url = ImageUrl});
 		}
 
 
@@ -649,7 +649,7 @@ namespace LanreRo.Core.ViewModels.Report
 					if(r.Id == Guid.Empty)
 					{
 						r.Author = CurrentUser;
-						r.User = r.Template.Type == TemplateType.Report ? Session.Get<UserDto>(ReportViewModel.SelectedUserKey) : CurrentUser;
+						r.User = r.Template.Type == TemplateType.Report ? Session.Get<UserDto>(SelectedUserKey) : CurrentUser;
 					}
 					Report = r;
 				}
@@ -708,7 +708,7 @@ namespace LanreRo.Core.ViewModels.Report
 					{
 						SysInfo.Delete ("report");
 					}
-					ShowViewModel<ReportSummaryViewModel>(new { id = response.Id, syskey = "report"});
+					ShowViewModel<ReportSummaryViewModel>(new { id = response.Id, parent = "report"});
 				}
 				else
 				{
@@ -725,7 +725,7 @@ namespace LanreRo.Core.ViewModels.Report
 				// and logged without being shown to the user.
 				if(e.Message.Contains("Exception from HRESULT: 0x80072EE7"))
 				{
-					ExceptionHandler.HandleException(new GeoLocationException(e.Message), "msg_gps_req_err", show: false);
+					ExceptionHandler.HandleException(new GeoLocationException(e.Message), "msg_gps_req_err", silent: true);
 				}
 				else
 				{

@@ -10,6 +10,7 @@ namespace LanreRo.Core.Security.Contract.Dto
 	{
 		OK,
 		ValidationError,
-		Error
+		Error,
+		Success = OK
     }
 }
