@@ -3,6 +3,238 @@
 namespace LanreRo.Droid {
     public partial class Resource {
         
+        public partial class Attribute {
+            
+            // aapt resource value: 0x7f010000
+            public const int MvxBind = 2130771968;
+            
+            // aapt resource value: 0x7f010004
+            public const int MvxDropDownItemTemplate = 2130771972;
+            
+            // aapt resource value: 0x7f010005
+            public const int MvxGroupItemTemplate = 2130771973;
+            
+            // aapt resource value: 0x7f010003
+            public const int MvxItemTemplate = 2130771971;
+            
+            // aapt resource value: 0x7f010001
+            public const int MvxLang = 2130771969;
+            
+            // aapt resource value: 0x7f010006
+            public const int MvxSource = 2130771974;
+            
+            // aapt resource value: 0x7f010002
+            public const int MvxTemplate = 2130771970;
+            
+            // aapt resource value: 0x7f010007
+            public const int MvxTemplateSelector = 2130771975;
+            
+            // aapt resource value: 0x7f010008
+            public const int fontPath = 2130771976;
+            
+            static Attribute() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Attribute() {
+            }
+        }
+        
+        public partial class Color {
+            
+            // aapt resource value: 0x7f0c0000
+            public const int alert_success_color = 2131492864;
+            
+            // aapt resource value: 0x7f0c0001
+            public const int black = 2131492865;
+            
+            // aapt resource value: 0x7f0c0002
+            public const int cosmos = 2131492866;
+            
+            // aapt resource value: 0x7f0c0003
+            public const int input_field_label_color = 2131492867;
+            
+            // aapt resource value: 0x7f0c0004
+            public const int input_field_result_color = 2131492868;
+            
+            // aapt resource value: 0x7f0c0005
+            public const int main_button_text_color = 2131492869;
+            
+            static Color() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Color() {
+            }
+        }
+        
+        public partial class Drawable {
+            
+            // aapt resource value: 0x7f020000
+            public const int edittext_selector = 2130837504;
+            
+            // aapt resource value: 0x7f020001
+            public const int main_button_selector = 2130837505;
+            
+            // aapt resource value: 0x7f020002
+            public const int reports = 2130837506;
+            
+            // aapt resource value: 0x7f020003
+            public const int template = 2130837507;
+            
+            static Drawable() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Drawable() {
+            }
+        }
+        
+        public partial class Id {
+            
+            // aapt resource value: 0x7f0b0000
+            public const int MvvmCrossTagId = 2131427328;
+            
+            // aapt resource value: 0x7f0b0001
+            public const int MvxBindingTagUnique = 2131427329;
+            
+            // aapt resource value: 0x7f0b0002
+            public const int btnClose = 2131427330;
+            
+            // aapt resource value: 0x7f0b0003
+            public const int btnContinue = 2131427331;
+            
+            // aapt resource value: 0x7f0b0004
+            public const int btnDelete = 2131427332;
+            
+            // aapt resource value: 0x7f0b0005
+            public const int btnEdit = 2131427333;
+            
+            // aapt resource value: 0x7f0b0006
+            public const int btnForgotPassword = 2131427334;
+            
+            // aapt resource value: 0x7f0b0007
+            public const int btn_text_login = 2131427335;
+            
+            // aapt resource value: 0x7f0b0008
+            public const int content_frame = 2131427336;
+            
+            // aapt resource value: 0x7f0b0009
+            public const int email_forgot_password_text = 2131427337;
+            
+            // aapt resource value: 0x7f0b000a
+            public const int forgot_password_list = 2131427338;
+            
+            // aapt resource value: 0x7f0b000b
+            public const int imgFullScreen = 2131427339;
+            
+            // aapt resource value: 0x7f0b000c
+            public const int ivNewReport = 2131427340;
+            
+            // aapt resource value: 0x7f0b000d
+            public const int ivReportList = 2131427341;
+            
+            // aapt resource value: 0x7f0b000e
+            public const int ivViewTemplate = 2131427342;
+            
+            // aapt resource value: 0x7f0b000f
+            public const int llButtonLayout = 2131427343;
+            
+            // aapt resource value: 0x7f0b0010
+            public const int llCategoryDetail = 2131427344;
+            
+            // aapt resource value: 0x7f0b0011
+            public const int llGroup = 2131427345;
+            
+            // aapt resource value: 0x7f0b0012
+            public const int llReportSummary = 2131427346;
+            
+            // aapt resource value: 0x7f0b0013
+            public const int llSelectTemplate = 2131427347;
+            
+            // aapt resource value: 0x7f0b0014
+            public const int llSelectUser = 2131427348;
+            
+            // aapt resource value: 0x7f0b0015
+            public const int llSkill = 2131427349;
+            
+            // aapt resource value: 0x7f0b0016
+            public const int ll_placeholder = 2131427350;
+            
+            // aapt resource value: 0x7f0b0017
+            public const int mnu_logout = 2131427351;
+            
+            // aapt resource value: 0x7f0b0018
+            public const int mnu_settings = 2131427352;
+            
+            // aapt resource value: 0x7f0b0019
+            public const int recyclerView = 2131427353;
+            
+            // aapt resource value: 0x7f0b001a
+            public const int reportListView = 2131427354;
+            
+            // aapt resource value: 0x7f0b001b
+            public const int signin_main_layout3 = 2131427355;
+            
+            // aapt resource value: 0x7f0b001c
+            public const int signin_main_layout4 = 2131427356;
+            
+            // aapt resource value: 0x7f0b001d
+            public const int signin_main_layout5 = 2131427357;
+            
+            // aapt resource value: 0x7f0b001e
+            public const int spSelectTemplate = 2131427358;
+            
+            // aapt resource value: 0x7f0b001f
+            public const int svSkill = 2131427359;
+            
+            // aapt resource value: 0x7f0b0020
+            public const int titleDialog = 2131427360;
+            
+            // aapt resource value: 0x7f0b0021
+            public const int tool_bar = 2131427361;
+            
+            // aapt resource value: 0x7f0b0022
+            public const int toolbar = 2131427362;
+            
+            // aapt resource value: 0x7f0b0023
+            public const int toolbarTitle = 2131427363;
+            
+            // aapt resource value: 0x7f0b0024
+            public const int toolbar_title = 2131427364;
+            
+            // aapt resource value: 0x7f0b0025
+            public const int txtGroupName = 2131427365;
+            
+            // aapt resource value: 0x7f0b0026
+            public const int txtNumber = 2131427366;
+            
+            // aapt resource value: 0x7f0b0027
+            public const int txtStatus = 2131427367;
+            
+            // aapt resource value: 0x7f0b0028
+            public const int txt_forgot_password_login = 2131427368;
+            
+            // aapt resource value: 0x7f0b0029
+            public const int txt_password_login = 2131427369;
+            
+            // aapt resource value: 0x7f0b002a
+            public const int txt_username_login = 2131427370;
+            
+            // aapt resource value: 0x7f0b002b
+            public const int txt_version_login = 2131427371;
+            
+            // aapt resource value: 0x7f0b002c
+            public const int webview = 2131427372;
+            
+            static Id() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Id() {
+            }
+        }
+        
         public partial class Layout {
             
             // aapt resource value: 0x7f040000
@@ -490,6 +722,66 @@ namespace LanreRo.Droid {
             }
             
             private String() {
+            }
+        }
+        
+        public partial class Styleable {
+            
+            // aapt resource value: [2130771968, 2130771969]
+            public static int[] MvxBinding = new int[] {
+                    2130771968,
+                    2130771969};
+            
+            // aapt resource value: 0
+            public const int MvxBinding_MvxBind = 0;
+            
+            // aapt resource value: 1
+            public const int MvxBinding_MvxLang = 1;
+            
+            // aapt resource value: 2130771970
+            public static int[] MvxControl = new int[] {
+                    2130771970};
+            
+            // aapt resource value: 0
+            public const int MvxControl_MvxTemplate = 0;
+            
+            // aapt resource value: 2130771973
+            public static int[] MvxExpandableListView = new int[] {
+                    2130771973};
+            
+            // aapt resource value: 0
+            public const int MvxExpandableListView_MvxGroupItemTemplate = 0;
+            
+            // aapt resource value: 2130771974
+            public static int[] MvxImageView = new int[] {
+                    2130771974};
+            
+            // aapt resource value: 0
+            public const int MvxImageView_MvxSource = 0;
+            
+            // aapt resource value: [2130771971, 2130771972]
+            public static int[] MvxListView = new int[] {
+                    2130771971,
+                    2130771972};
+            
+            // aapt resource value: 1
+            public const int MvxListView_MvxDropDownItemTemplate = 1;
+            
+            // aapt resource value: 0
+            public const int MvxListView_MvxItemTemplate = 0;
+            
+            // aapt resource value: 2130771975
+            public static int[] MvxRecyclerView = new int[] {
+                    2130771975};
+            
+            // aapt resource value: 0
+            public const int MvxRecyclerView_MvxTemplateSelector = 0;
+            
+            static Styleable() {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Styleable() {
             }
         }
     }

@@ -11,7 +11,7 @@ namespace Stubs
 	/// <summary>
 	/// Settings of the stand-in device, set by the device stand-in program. An unset key is read from the environment variable
 	/// LANRERO_&lt;KEY&gt; (upper case, other characters than letters and digits as '_'), else the fallback is used.
-	/// Keys: DataFolder, LocationEnabled, Latitude, Longitude, Permission.&lt;name&gt;, Platform, Model, OSVersion, Idiom, AppVersion, TrackedVersions.
+	/// Keys: DataDir, LocationEnabled, Latitude, Longitude, Permission.&lt;name&gt;, Platform, Model, OSVersion, Idiom, AppVersion, TrackedVersions.
 	/// </summary>
 	public static class DeviceSettings
 	{
@@ -30,7 +30,7 @@ namespace Stubs
 			lock (_values) _values[key] = value;
 		}
 
-		public static string DataFolder => Get("DataFolder", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "LanreRo", "data"));
+		public static string DataFolder => Get("DataDir", System.IO.Path.Combine(Environment.CurrentDirectory, "lanrero-data"));
 	}
 }
 

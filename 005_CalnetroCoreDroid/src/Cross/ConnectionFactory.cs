@@ -23,7 +23,7 @@ namespace Calnetro.Core.Droid.Cross
         {
             // The database file lives in the app's personal folder, with the relative name
             // combined under it.
-            var documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            var documents = Android.App.Application.Context.FilesDir.AbsolutePath;
             var path = Path.Combine(documents, address);
             // Dates are stored as ticks.
             return new SQLiteConnection(path, storeDateTimeAsTicks: true);

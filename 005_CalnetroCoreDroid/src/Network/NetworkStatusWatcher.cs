@@ -60,12 +60,14 @@ namespace Calnetro.Core.Droid.Network
             set;
         }
 
+        public string PingAddress { get; set; }
+
         public bool IsConnectedToInternet()
         {
             Runtime runtime = Runtime.GetRuntime();
             try
             {
-                Process proc = runtime.Exec("/system/bin/ping -c 1 8.8.8.8");
+                Process proc = runtime.Exec("/system/bin/ping -c 1 " + PingAddress);
                 // WaitFor blocks the timer thread until ping exits; exit code 0 means a reply came
                 // back.
                 int mPingResult = proc.WaitFor();

@@ -43,13 +43,13 @@ namespace LanreRo.Droid.Views.Home
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            SetContentView(Resource.Layout.HomeView);
+            SetContentView(Resource.Layout.home_view);
             // GetReferences must run before SetSupportActionBar and the title assignment, which
             // would otherwise see null fields.
             GetReferences();
             SetSupportActionBar(_toolbar);
             toolbarTitle.Text = ViewModel.TextSource.GetText("pgh_title");
-            _toolbar.InflateMenu(Resource.Menu.MainMenu);
+            _toolbar.InflateMenu(Resource.Menu.menu_main);
 
             // Sections are hidden by the user's rights, so a user without create rights never sees
             // the new report entry; the report list section stays visible.
@@ -236,7 +236,7 @@ namespace LanreRo.Droid.Views.Home
         /// </summary>
         public override bool OnCreateOptionsMenu(IMenu menu)
         {
-            MenuInflater.Inflate(Resource.Menu.MainMenu, menu);
+            MenuInflater.Inflate(Resource.Menu.menu_main, menu);
             return base.OnCreateOptionsMenu(menu);
         }
         public override bool OnOptionsItemSelected(IMenuItem item)

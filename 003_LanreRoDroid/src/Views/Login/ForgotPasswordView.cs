@@ -12,7 +12,7 @@ namespace LanreRo.Droid.Views.Login
 		protected override void OnCreate(Android.OS.Bundle bundle)
 		{
 			base.OnCreate(bundle);
-			SetContentView(Resource.Layout.activity_forgot_password);
+			SetContentView(Resource.Layout.forgot_password_fragment);
             GetRefs();
 			// The fragment is added only when the layout has content_frame. It shares this
 			// activity's view model.

@@ -2,6 +2,7 @@ using Android.App;
 using Plugin.Permissions;
 using Android.OS;
 using Android.Widget;
+using MvvmCross.Platform.WeakSubscription;
 using LanreRo.Droid.Views.Common;
 using LanreRo.Core.ViewModels.Login;
 
@@ -27,7 +28,7 @@ namespace LanreRo.Droid.Views.Login
 		protected override void OnCreate(Bundle bundle)
 		{
 			base.OnCreate(bundle);
-			SetContentView(Resource.Layout.activity_login);
+			SetContentView(Resource.Layout.login_view);
 			GetRefs();
 			// Stays hidden until IsDisabled changes to false.
 			_txtVersionUpdate.Visibility = Android.Views.ViewStates.Gone;

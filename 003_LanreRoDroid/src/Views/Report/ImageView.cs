@@ -18,7 +18,7 @@ namespace LanreRo.Droid.Views.Report
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            SetContentView(Resource.Layout.ImageView);
+            SetContentView(Resource.Layout.media_image_fullscreen_view);
 
             GetRefs();
 

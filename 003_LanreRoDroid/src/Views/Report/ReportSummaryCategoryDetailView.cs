@@ -28,7 +28,7 @@ namespace LanreRo.Droid.Views.Report
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            SetContentView(Resource.Layout.ReportSummaryCategoryDetailView);
+            SetContentView(Resource.Layout.reportsummary_category_detail_view);
 
             GetRefs();
             SetupToolbar();

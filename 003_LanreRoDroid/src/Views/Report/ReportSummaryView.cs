@@ -47,7 +47,7 @@ namespace LanreRo.Droid.Views.Report
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.ReportSummaryView);
+            SetContentView(Resource.Layout.report_summary_view);
             GetRefs();
             SetSupportActionBar(toolbar);
             toolbarTitle.Text = ViewModel.TextSource.GetText("pgrs_title");

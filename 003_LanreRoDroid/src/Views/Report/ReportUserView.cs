@@ -45,7 +45,7 @@ namespace LanreRo.Droid.Views.Report
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
-            SetContentView(Resource.Layout.ReportUserView);
+            SetContentView(Resource.Layout.reportuser_view);
 
             SetUpToolbar();
 

@@ -59,7 +59,7 @@ namespace LanreRo.Droid.Views.Report
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            SetContentView(Resource.Layout.ReportView);
+            SetContentView(Resource.Layout.report_view);
 
             var llParams = new LinearLayout.LayoutParams(
                 LinearLayout.LayoutParams.MatchParent,

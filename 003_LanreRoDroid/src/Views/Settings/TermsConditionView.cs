@@ -32,7 +32,7 @@ namespace LanreRo.Droid.Views.Settings
         {
             base.OnCreate(bundle);
 
-            SetContentView(Resource.Layout.TermsConditionView);
+            SetContentView(Resource.Layout.terms_view);
             // Views must be looked up after SetContentView, because FindViewById returns null
             // before the layout is set.
             GetRefs();

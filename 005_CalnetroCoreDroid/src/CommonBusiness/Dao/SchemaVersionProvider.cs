@@ -64,7 +64,7 @@ namespace Calnetro.Core.Droid.CommonBusiness.Dao
         {
             // Uses the same folder and file name as ConnectionFactory.Create, so the size is that
             // of the open database. Returns 0 when the file is absent.
-            string documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+            string documents = AndroidGlobals.ApplicationContext.FilesDir.AbsolutePath;
             string database = Resolver.CurrentResolver.Resolve<ISQLiteConnectionFactory>().Connection;
             string path = Path.Combine(documents, database);
 

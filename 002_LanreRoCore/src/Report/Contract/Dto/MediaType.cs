@@ -14,5 +14,8 @@ namespace LanreRo.Core.Report.Contract.Dto
 		Video = 3,
 		ExternalLink = 4,
 		YouTube = 5,
+		Thumbnail = 6,
+		GIF = 7,
+		Youtube = YouTube,
 	}
 }

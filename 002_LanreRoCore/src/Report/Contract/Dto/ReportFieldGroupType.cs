@@ -8,6 +8,6 @@ namespace LanreRo.Core.Report.Contract.Dto
 	/// </summary>
 	public enum ReportFieldGroupType
 	{
-		Before, Skill, After
+		Before, Skill, After, Table
 	}
 }

@@ -27,6 +27,10 @@ namespace LanreRo.Core.Report.Contract.Dto
 		Otp = 15,
 		GpsTag = 16,
 		CheckBox = 17,
-		SubTitle = 18
+		SubTitle = 18,
+		NumberedList = 19,
+		TitleStandard = 20,
+		TitleHeading = 21,
+		Table = 22
 	}
 }

@@ -10,5 +10,7 @@ namespace LanreRo.Core.Report.Contract.Dto
 	{
         Survey = 0,
         Report = 1,
+        USER = 2,
+        SkillLevel = 3,
 	}
 }

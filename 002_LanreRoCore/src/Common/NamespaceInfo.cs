@@ -1,0 +1,9 @@
+namespace LanreRo.Core.Common
+{
+    /// <summary>
+    /// Callers import this namespace; nothing in it is used yet.
+    /// </summary>
+    public static partial class NamespaceInfo
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace LanreRo.Core.Dao
+{
+    /// <summary>
+    /// Callers import this namespace; nothing in it is used yet.
+    /// </summary>
+    public static partial class NamespaceInfo
+    {
+    }
+}
