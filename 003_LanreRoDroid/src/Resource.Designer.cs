@@ -227,6 +227,30 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b002c
             public const int webview = 2131427372;
             
+            // aapt resource value: 0x7f0b0400
+            public const int btnFieldGpsTag = 2131428352;
+            
+            // aapt resource value: 0x7f0b0401
+            public const int txtFieldDate = 2131428353;
+            
+            // aapt resource value: 0x7f0b0402
+            public const int txtFieldDateFrom = 2131428354;
+            
+            // aapt resource value: 0x7f0b0403
+            public const int txtFieldDateTo = 2131428355;
+            
+            // aapt resource value: 0x7f0b0404
+            public const int txtFieldGpsTag = 2131428356;
+            
+            // aapt resource value: 0x7f0b0405
+            public const int txtFieldTime = 2131428357;
+            
+            // aapt resource value: 0x7f0b0406
+            public const int txtOtpCode = 2131428358;
+            
+            // aapt resource value: 0x7f0b0407
+            public const int txtOtpPhone = 2131428359;
+            
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

@@ -75,6 +75,7 @@ namespace LanreRo.Droid.Controls
             phoneMargins.SetMargins(0, 10, 0, 10);
             _txtPhone = new EditText(context)
             {
+                Id = Resource.Id.txtOtpPhone,
                 Hint = TextSource.GetText("msgPhonenumber"),
                 TextSize = Helper.IsTabletDevice() ? 18 : 16
             };
@@ -116,6 +117,7 @@ namespace LanreRo.Droid.Controls
 
             _txtVerificationCode = new EditText(context)
             {
+                Id = Resource.Id.txtOtpCode,
                 Hint = TextSource.GetText("msgVerificationCode"),
                 TextSize = Helper.IsTabletDevice() ? 18 : 16
             };

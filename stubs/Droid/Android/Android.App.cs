@@ -435,4 +435,17 @@ namespace Android.App
 		public DatePicker DatePicker { get; }
 		public partial interface IOnDateSetListener : Android.Runtime.IJavaObject { void OnDateSet(DatePicker view, int year, int month, int dayOfMonth); }
 	}
+
+	public partial class TimePickerDialog : AlertDialog
+	{
+		public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : base(context)
+		{
+			TimePicker = new TimePicker(context) { Hour = hourOfDay, Minute = minute };
+			SetView(TimePicker);
+			SetButton((int)DialogButtonType.Positive, "OK", (s, e) => listener?.OnTimeSet(TimePicker, TimePicker.Hour, TimePicker.Minute));
+			SetButton((int)DialogButtonType.Negative, "Cancel", null);
+		}
+		public TimePicker TimePicker { get; }
+		public partial interface IOnTimeSetListener : Android.Runtime.IJavaObject { void OnTimeSet(TimePicker view, int hourOfDay, int minute); }
+	}
 }

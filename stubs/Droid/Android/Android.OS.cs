@@ -256,8 +256,8 @@ namespace Android.Runtime
 			_byId = byId; _byName = byName;
 		}
 
-		/// <summary>The id of "type/name" (type: layout, id, string, menu, drawable, color, attr, mipmap, dimen...), 0 if unknown.</summary>
-		public static int GetId(string type, string name) { lock (_lock) { Load(); return _byName.TryGetValue(type + "/" + name, out var v) ? v : 0; } }
+		/// <summary>The id of "type/name" (type: layout, id, string, menu, drawable, color, attr, mipmap, dimen...; ids named only in layouts or by the stand-in too), 0 if unknown.</summary>
+		public static int GetId(string type, string name) { lock (_lock) { Load(); return _byName.TryGetValue(type + "/" + name, out var v) ? v : type == "id" ? GeneratedId(name) : 0; } }
 
 		/// <summary>"type/name" for an id, null if unknown.</summary>
 		public static string GetName(int id) => GetNames(id).FirstOrDefault();

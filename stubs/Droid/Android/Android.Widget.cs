@@ -612,24 +612,31 @@ namespace Android.Widget
 		public void Cancel() { }
 	}
 
+	/// <summary>The date is an EditText (id "date", yyyy-MM-dd) that the user can type into; a text that is no date keeps the last one.</summary>
 	public partial class DatePicker : FrameLayout
 	{
-		public DatePicker(Context context) : base(context) { var d = DateTime.Today; UpdateDate(d.Year, d.Month - 1, d.Day); }
+		readonly EditText _text;
+		DateTime _date = DateTime.Today;
+		public DatePicker(Context context) : base(context) { AddView(_text = new EditText(context) { Id = ResourceIdManager.Resolve("@+id/date").Value }); UpdateDate(_date.Year, _date.Month - 1, _date.Day); }
 		public DatePicker(Context context, IAttributeSet attrs) : this(context) { }
-		public int Year { get; private set; }
+		public int Year => DateTime.Year;
 		/// <summary>0-based month, as on Android.</summary>
-		public int Month { get; private set; }
-		public int DayOfMonth { get; private set; }
-		public DateTime DateTime => new DateTime(Year, Month + 1, DayOfMonth);
-		public void UpdateDate(int year, int month, int dayOfMonth) { Year = year; Month = month; DayOfMonth = dayOfMonth; }
+		public int Month => DateTime.Month - 1;
+		public int DayOfMonth => DateTime.Day;
+		public DateTime DateTime => _date = DateTime.TryParseExact(_text.Text, "yyyy-MM-dd", null, System.Globalization.DateTimeStyles.None, out var d) ? d : _date;
+		public void UpdateDate(int year, int month, int dayOfMonth) { _date = new DateTime(year, month + 1, dayOfMonth); _text.Text = _date.ToString("yyyy-MM-dd"); }
 	}
 
+	/// <summary>The time is an EditText (id "time", HH:mm) that the user can type into; a text that is no time keeps the last one.</summary>
 	public partial class TimePicker : FrameLayout
 	{
-		public TimePicker(Context context) : base(context) { }
-		public TimePicker(Context context, IAttributeSet attrs) : base(context) { }
-		public int Hour { get; set; }
-		public int Minute { get; set; }
+		readonly EditText _text;
+		TimeSpan _time;
+		public TimePicker(Context context) : base(context) { AddView(_text = new EditText(context) { Id = ResourceIdManager.Resolve("@+id/time").Value }); }
+		public TimePicker(Context context, IAttributeSet attrs) : this(context) { }
+		TimeSpan Time => _time = TimeSpan.TryParseExact(_text.Text, "hh\\:mm", null, out var t) && t.TotalHours < 24 ? t : _time;
+		public int Hour { get => Time.Hours; set { _time = new TimeSpan(value, Minute, 0); _text.Text = _time.ToString("hh\\:mm"); } }
+		public int Minute { get => Time.Minutes; set { _time = new TimeSpan(Hour, value, 0); _text.Text = _time.ToString("hh\\:mm"); } }
 	}
 
 	public partial class SurfaceViewBase : View { public SurfaceViewBase(Context context) : base(context) { } }

@@ -66,6 +66,7 @@ namespace Android.Runtime
 			return _generated.GetOrAdd(parts[1], n => { var v = System.Threading.Interlocked.Increment(ref _nextGenerated); _generatedNames[v] = "id/" + n; return v; });
 		}
 		internal static string GeneratedName(int id) => _generatedNames.TryGetValue(id, out var n) ? n : null;
+		static int GeneratedId(string name) => _generated.TryGetValue(name, out var v) ? v : 0;
 	}
 }
 
