@@ -230,6 +230,9 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b0400
             public const int btnFieldGpsTag = 2131428352;
             
+            // aapt resource value: 0x7f0b0408
+            public const int imgMedia = 2131428360;
+            
             // aapt resource value: 0x7f0b0401
             public const int txtFieldDate = 2131428353;
             

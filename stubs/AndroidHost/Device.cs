@@ -277,6 +277,7 @@ namespace AndroidHost
 					sb.Append(" selected " + (s.SelectedItemPosition >= 0 && s.SelectedItemPosition < items.Count ? "#" + s.SelectedItemPosition + " \"" + items[s.SelectedItemPosition] + "\"" : "none"));
 					sb.Append(" items: " + string.Join(" | ", items.Select((x, i) => "#" + i + " " + x)));
 					break;
+				case ImageView i when i.Bitmap != null: sb.Append(" image " + i.Bitmap.Width + "x" + i.Bitmap.Height); break;
 				case Android.Webkit.WebView w: sb.Append(" " + w.Url); break;
 				case ViewGroup g when id == null: return null;
 				case ViewGroup _: break;

@@ -44,6 +44,7 @@ namespace LanreRo.Droid.Controls
                 {
                     var image = new FFImageLoading.Views.ImageViewAsync(context)
                     {
+                        Id = Resource.Id.imgMedia,
                         LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, 500)
                         {
                             Gravity = GravityFlags.CenterHorizontal,

@@ -1,4 +1,4 @@
-// Stand-ins for the Android-only libraries and services, not the originals: FFImageLoading (keeps the address, loads nothing),
+// Stand-ins for the Android-only libraries and services, not the originals: FFImageLoading (downloads URL images),
 // Calligraphy (keeps the font config), Firebase Analytics and Microsoft AppCenter (print to the console), Plugin.CurrentActivity,
 // Xamarin.Controls (namespace), and Mono's System.Runtime.Remoting.Messaging.CallContext.
 using System;
@@ -20,8 +20,32 @@ namespace FFImageLoading
 	}
 	public static partial class TaskParameterExtensions
 	{
-		/// <summary>Shows the image's address on the view (nothing is downloaded on this machine).</summary>
-		public static void Into(this Work.TaskParameter parameters, Views.ImageViewAsync imageView) => imageView.Source = parameters;
+		static readonly System.Net.Http.HttpClient _http = new System.Net.Http.HttpClient();
+
+		/// <summary>Keeps the address on the view and, for a URL, downloads the image in the background (with the retries asked for) and shows it.</summary>
+		public static void Into(this Work.TaskParameter parameters, Views.ImageViewAsync imageView)
+		{
+			imageView.Source = parameters;
+			if (parameters.Source != Work.ImageSource.Url) return;
+			Android.OS.UiThread.BeginWork();
+			System.Threading.Tasks.Task.Run(async () =>
+			{
+				try
+				{
+					for (int i = 0; ; i++)
+						try
+						{
+							var bytes = await _http.GetByteArrayAsync(parameters.Path);
+							var bitmap = Android.Graphics.BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length);
+							Android.OS.UiThread.Post(() => { if (imageView.Source == parameters) imageView.SetImageBitmap(bitmap); });
+							return;
+						}
+						catch (Exception) when (i < parameters.RetryCount) { await System.Threading.Tasks.Task.Delay(parameters.RetryDelayMs); }
+				}
+				catch (Exception e) { Console.Error.WriteLine("[ffimageloading] " + parameters.Path + ": " + e.Message); }
+				finally { Android.OS.UiThread.EndWork(); }
+			});
+		}
 	}
 }
 namespace FFImageLoading.Work
