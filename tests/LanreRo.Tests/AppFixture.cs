@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using AndroidHost;
 using Xunit;
@@ -28,7 +29,7 @@ namespace LanreRo.Tests
 			var port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			listener.Stop();
 			var config = Path.Combine(AppContext.BaseDirectory, "Assets", "LanreRoRes", "config.dev.xml");
-			File.WriteAllText(config, File.ReadAllText(config).Replace("127.0.0.1:5080", "127.0.0.1:" + port));
+			File.WriteAllText(config, Regex.Replace(File.ReadAllText(config), @"127\.0\.0\.1:\d+", "127.0.0.1:" + port));
 			var ready = new ManualResetEventSlim();
 			_server = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Stubs.Server.dll")}\" --port {port}")
 			{ RedirectStandardOutput = true, UseShellExecute = false });
