@@ -61,6 +61,7 @@ namespace Android.Support.V4.App
 		public bool ShowsDialog { get; set; } = true;
 		public bool Cancelable { get; set; } = true;
 		public virtual Android.App.Dialog OnCreateDialog(Bundle savedInstanceState) => new Android.App.Dialog(Activity);
+		public override void OnCreate(Bundle savedInstanceState) { base.OnCreate(savedInstanceState); ShowsDialog = Id == 0; }
 		public virtual void Show(FragmentManager manager, string tag) { _dismissed = false; manager.BeginTransaction().Add(this, tag).Commit(); }
 		public virtual int Show(FragmentTransaction transaction, string tag) { _dismissed = false; transaction.Add(this, tag); return transaction.Commit(); }
 		public virtual void Dismiss() => DismissInternal();
