@@ -21,11 +21,11 @@ namespace LanreRo.Tests
 			// (ALTER TABLE would fail on a rerun).
 			Migrator.Instance.DoIt();
 
-			Assert.Equal("6", Mvx.Resolve<ISysInfoDao>().Find("SCHEMA_VERSION").Value);
+			Assert.Equal("7", Mvx.Resolve<ISysInfoDao>().Find("SCHEMA_VERSION").Value);
 			using (var db = new SQLiteConnection(Path.Combine(_app.DataDir, "files", "calnetro.db")))
 			{
 				var tables = db.QueryScalars<string>("SELECT name FROM sqlite_master WHERE type = 'table'");
-				Assert.Subset(tables.ToHashSet(), new[] { "USER", "SYSINFO", "REPORT", "REPORTTEMPLATE", "TEMPLATEROLE" }.ToHashSet());
+				Assert.Subset(tables.ToHashSet(), new[] { "USER", "SYSINFO", "REPORT", "REPORTTEMPLATE", "TEMPLATEROLE", "MESSAGE" }.ToHashSet());
 				var userColumns = db.GetTableInfo("USER").Select(c => c.Name).ToList();
 				Assert.Contains("ParentId", userColumns);
 				Assert.Contains("RoleId", userColumns);

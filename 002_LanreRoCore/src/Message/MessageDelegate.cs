@@ -28,6 +28,7 @@ namespace LanreRo.Core.Message
         public MessageDelegate(IMaintainConfigurationService config)
         {
             this.ConfigurationService = config;
+            this.MessageService = Resolver.CurrentResolver.Resolve<IMessageService>();
 
             // Not awaited, so the default filter may still be saving when the constructor returns.
             this.Initialize();

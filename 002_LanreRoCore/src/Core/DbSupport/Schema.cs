@@ -19,6 +19,7 @@ namespace LanreRo.Core.Core.DbSupport
 			Migrator.Instance.Add(4, Version4);
 			Migrator.Instance.Add(5, Version5);
 			Migrator.Instance.Add(6, Version6);
+			Migrator.Instance.Add(7, Version7);
 		}
 
 		public bool Version1()
@@ -85,6 +86,16 @@ namespace LanreRo.Core.Core.DbSupport
 			// Template roles are stored with the same Id, Value and Label layout.
 			db.Execute("CREATE TABLE IF NOT EXISTS TEMPLATEROLE (Id TEXT UNIQUE, Value TEXT, Label TEXT)");
 			CurrentResolver.Resolve<ISchemaVersionProvider>().SetVersion(6);
+
+			return true;
+		}
+
+		public bool Version7()
+		{
+			//init new instance of sqlite connection
+			var db = CurrentResolver.Resolve<Calnetro.Core.Core.Cross.Db.ISQLiteConnectionFactory>().Create();
+			db.Execute("CREATE TABLE IF NOT EXISTS MESSAGE (Id TEXT PRIMARY KEY, Status INTEGER, Value TEXT)");
+			CurrentResolver.Resolve<ISchemaVersionProvider>().SetVersion(7);
 
 			return true;
 		}
