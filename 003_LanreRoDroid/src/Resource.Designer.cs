@@ -188,6 +188,9 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b001f
             public const int svSkill = 2131427359;
             
+            // aapt resource value: 0x7f0b0700
+            public const int swOnline = 2131429120;
+            
             // aapt resource value: 0x7f0b0020
             public const int titleDialog = 2131427360;
             

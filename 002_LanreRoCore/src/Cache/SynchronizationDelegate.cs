@@ -175,6 +175,9 @@ namespace LanreRo.Core.Cache
 			    for (int i = 0; i < offlineReports.Count; i++)
 			    {
 			        var report = offlineReports[i];
+			        // Offline, Update would only save it locally again: it stays queued and this run fails.
+			        if (!await GetNetworkStatus(true))
+			            throw new System.Net.WebException("No connection to the server.", System.Net.WebExceptionStatus.ConnectFailure);
 			        await ReportDelegate.Update(report);
 			        // Marked synchronized only after the server update succeeds; if it fails, this
 			        // and later reports stay pending.
