@@ -251,6 +251,24 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b0407
             public const int txtOtpPhone = 2131428359;
             
+            // aapt resource value: 0x7f0b0300
+            public const int spSelectUser = 2131428096;
+            
+            // aapt resource value: 0x7f0b0301
+            public const int spFieldValue = 2131428097;
+            
+            // aapt resource value: 0x7f0b0302
+            public const int txtFieldItem = 2131428098;
+            
+            // aapt resource value: 0x7f0b0303
+            public const int txtFieldLabel = 2131428099;
+            
+            // aapt resource value: 0x7f0b0304
+            public const int txtFieldOther = 2131428100;
+            
+            // aapt resource value: 0x7f0b0305
+            public const int txtFieldValue = 2131428101;
+            
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }

@@ -17,7 +17,7 @@ namespace AndroidHost
 	/// <summary>The device: Start launches the app; every other call acts on the UI thread, lets it settle and returns the screen.</summary>
 	public class Device
 	{
-		public const string Help = "commands: type <id> <text> | tap <id> [index] | pick <id> <index> | menu [id] | back | answer <ok|cancel|positive|negative|button text> | wait [ms] | screen | quit";
+		public const string Help = "commands: type <id>[:n] <text> | tap <id>[:n] [index] | pick <id>[:n] <index> | menu [id] | back | answer <ok|cancel|positive|negative|button text> | wait [ms] | screen | quit";
 
 		Exception _crash;
 		bool _crashShown;
@@ -191,14 +191,17 @@ namespace AndroidHost
 
 		static Activity Top() => ActivityStack.Top ?? throw new InvalidOperationException("no activity is running");
 
-		/// <summary>The view with that id name (or, failing that, a shown view with that text) in the top dialog, else in the top activity.</summary>
+		/// <summary>The view with that id name (or, failing that, a shown view with that text) in the top dialog, else in the top activity;
+		/// "name:n" is the n-th shown view with that id (0 is the first), as rows of a list repeat their ids.</summary>
 		static View Find(string id)
 		{
 			var roots = Dialog.Open.Reverse().Select(d => d.Window.DecorView).Concat(new[] { Top().Window.DecorView }).ToList();
+			int colon = id.LastIndexOf(':'), nth = -1;
+			if (colon > 0 && int.TryParse(id.Substring(colon + 1), out nth)) id = id.Substring(0, colon); else nth = -1;
 			int number = ResourceIdManager.GetId("id", id);
 			foreach (var root in roots)
 			{
-				var view = number != 0 ? root.FindViewById(number) : null;
+				var view = number == 0 ? null : nth < 0 ? root.FindViewById(number) : Views(root).Where(v => v.Id == number && v.IsShown).ElementAtOrDefault(nth);
 				if (view != null) return view;
 				view = Views(root).FirstOrDefault(v => v is TextView t && v.IsShown && string.Equals(t.Text, id, StringComparison.OrdinalIgnoreCase));
 				if (view != null) return view;

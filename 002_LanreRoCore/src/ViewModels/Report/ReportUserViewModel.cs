@@ -99,9 +99,8 @@ namespace LanreRo.Core.ViewModels.Report
             set
             {
                 _selectedTemplate = value;
-                // UserRoles is read before the null check below, so assigning null fails here
-                // first.
-                var userRoleIds = _selectedTemplate.UserRoles.Select(x => x.Id).ToList();
+                // The empty row has no user roles, so it lists no users.
+                var userRoleIds = _selectedTemplate?.UserRoles?.Select(x => x.Id).ToList() ?? new List<Guid>();
                 Users = AllUsers.Where(x=>
                 {
                     if (_selectedTemplate != null)

@@ -133,8 +133,10 @@ namespace LanreRo.Droid.Views.Report
                         };
                         return viewHolder;
                     }
-                // TitleStandard and TitleHeading share one holder class, and their different
-                // viewType values still give separate layouts and recycle pools.
+                // All title types share one holder class, and their different viewType values
+                // still give separate layouts and recycle pools.
+                case ReportFieldType.Title:
+                case ReportFieldType.SubTitle:
                 case ReportFieldType.TitleStandard:
                     {
                         var viewHolder = new ReportFieldTitleViewHolder(InflateViewForHolder(parent, viewType, bindingContext), bindingContext)

@@ -52,7 +52,7 @@ namespace LanreRo.Droid.Views.Report
             _spSelectedTemplate = FindViewById<MvxSpinner>(Resource.Id.spSelectTemplate);
             _llSelectTemplate = FindViewById<LinearLayout>(Resource.Id.llSelectTemplate);
             _llSelectUser = FindViewById<LinearLayout>(Resource.Id.llSelectUser);
-            // The user picker stays hidden until a template of type USER is selected.
+            // The user picker stays hidden until a template of type Report is selected.
             _llSelectUser.Visibility = ViewStates.Gone;
             _token = ViewModel.WeakSubscribe(ViewModelPropertyChanged);
         }
@@ -70,12 +70,11 @@ namespace LanreRo.Droid.Views.Report
 
         private void ViewModelPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
-            // Shows the user picker only for USER templates, and hides it again when the selection
-            // moves to any other template type. This assumes SelectedTemplate is not null when the
-            // property changes.
+            // Shows the user picker only for Report templates (the ones that need a user), and hides it
+            // again when the selection moves to any other template or to the empty row.
             if(e.PropertyName == "SelectedTemplate")
             {
-                if(ViewModel.SelectedTemplate.Template.Type == TemplateType.USER)
+                if(ViewModel.SelectedTemplate.Template?.Type == TemplateType.Report)
                 {
                     _llSelectUser.Visibility = ViewStates.Visible;
                 }

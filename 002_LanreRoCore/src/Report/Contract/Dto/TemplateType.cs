@@ -10,7 +10,6 @@ namespace LanreRo.Core.Report.Contract.Dto
 	{
         Survey = 0,
         Report = 1,
-        USER = 2,
         SkillLevel = 3,
 	}
 }
