@@ -192,7 +192,7 @@ namespace AndroidHost
 		static Activity Top() => ActivityStack.Top ?? throw new InvalidOperationException("no activity is running");
 
 		/// <summary>The view with that id name (or, failing that, a shown view with that text) in the top dialog, else in the top activity;
-		/// "name:n" is the n-th shown view with that id (0 is the first), as rows of a list repeat their ids.</summary>
+		/// "name:n" is the n-th shown view with that id or text (0 is the first), as rows of a list repeat their ids.</summary>
 		static View Find(string id)
 		{
 			var roots = Dialog.Open.Reverse().Select(d => d.Window.DecorView).Concat(new[] { Top().Window.DecorView }).ToList();
@@ -203,7 +203,7 @@ namespace AndroidHost
 			{
 				var view = number == 0 ? null : nth < 0 ? root.FindViewById(number) : Views(root).Where(v => v.Id == number && v.IsShown).ElementAtOrDefault(nth);
 				if (view != null) return view;
-				view = Views(root).FirstOrDefault(v => v is TextView t && v.IsShown && string.Equals(t.Text, id, StringComparison.OrdinalIgnoreCase));
+				view = Views(root).Where(v => v is TextView t && v.IsShown && string.Equals(t.Text, id, StringComparison.OrdinalIgnoreCase)).ElementAtOrDefault(Math.Max(nth, 0));
 				if (view != null) return view;
 			}
 			throw new InvalidOperationException("no view " + id + " on the screen");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using Android.OS;
+using Calnetro.Core.CommonBusiness.Dao.Contract;
 using Calnetro.Core.Network;
 using LanreRo.Core.Report.Contract;
 using LanreRo.Core.Report.Contract.Dto;
@@ -27,6 +28,8 @@ namespace LanreRo.Tests
 			Stubs.DeviceSettings.Set("Latitude", "6.52");
 			Stubs.DeviceSettings.Set("Longitude", "3.38");
 			ShowLogin();
+			// A report left open is kept as a draft that the next report screen would restore.
+			Mvx.Resolve<ISysInfoDao>().Delete("report");
 			_app.Login();
 			Until("== HomeView");
 			D.Tap("ivNewReport");
