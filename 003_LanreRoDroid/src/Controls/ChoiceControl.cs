@@ -53,10 +53,10 @@ namespace LanreRo.Droid.Controls
             ReportFieldDateControl.Show(this, _label, field);
             if (_other != null)
             {
-                var parts = (field.Value ?? "").Split(new[] { OtherSeparator }, StringSplitOptions.None);
+                var text = (field.Value ?? "").Split(new[] { OtherSeparator }, StringSplitOptions.None).Skip(1).FirstOrDefault() ?? "";
                 _other.Visibility = Chosen.Contains(Values.LastOrDefault()) ? ViewStates.Visible : ViewStates.Gone;
-                if (_other.Text != (parts.Length > 1 ? parts[1] : ""))
-                    _other.Text = parts.Length > 1 ? parts[1] : "";
+                if (_other.Text != text)
+                    _other.Text = text;
             }
             ShowChoices(rebuild);
         }
