@@ -161,6 +161,12 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b0016
             public const int ll_placeholder = 2131427350;
             
+            // aapt resource value: 0x7f0b0600
+            public const int lvCategory = 2131428864;
+            
+            // aapt resource value: 0x7f0b0601
+            public const int lvSkill = 2131428865;
+            
             // aapt resource value: 0x7f0b0017
             public const int mnu_logout = 2131427351;
             
@@ -184,6 +190,9 @@ namespace LanreRo.Droid {
             
             // aapt resource value: 0x7f0b001e
             public const int spSelectTemplate = 2131427358;
+            
+            // aapt resource value: 0x7f0b0602
+            public const int spTemplate = 2131428866;
             
             // aapt resource value: 0x7f0b001f
             public const int svSkill = 2131427359;

@@ -31,6 +31,7 @@ namespace LanreRo.Core.ViewModels.Template
 	        set
 	        {
 	            _templates = value;
+	            RaisePropertyChanged(() => Templates);
 	            // A template already stored in Session takes priority over the first one, so the
 	            // choice stays the same when the user comes back to this screen. If value is empty
 	            // and Session holds nothing, First throws.
@@ -41,9 +42,8 @@ namespace LanreRo.Core.ViewModels.Template
 	            }
                 else
 	            {
-	                SelectedTemplate = sessionTemplate;
+	                SelectedTemplate = _templates.FirstOrDefault(x => x.Id == sessionTemplate.Id) ?? sessionTemplate;
 	            }
-	            RaisePropertyChanged(() => Templates);
 	        }
 	    }
 
