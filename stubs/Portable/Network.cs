@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
-using System.Net.Sockets;
 using System.Threading.Tasks;
 using MvvmCross.Platform.Plugins;
 using MvvmCross.Plugins.Network.Reachability;
@@ -16,23 +15,17 @@ namespace MvvmCross.Plugins.Network.Reachability
 		bool IsHostReachable(string host);
 	}
 
-	/// <summary>A host is reachable when a TCP connection opens within 2 seconds: to the given port ("host:port" or a URL), else to 80 or 443.</summary>
+	/// <summary>A host is reachable when the device has a network (setting "NetworkConnected", default true) and the host ("host:port" or a URL)
+	/// resolves to an address. No port is probed: a stopped server on a reachable host does not make the device offline.</summary>
 	public class MvxReachability : IMvxReachability
 	{
 		public bool IsHostReachable(string host)
 		{
-			if (string.IsNullOrWhiteSpace(host)) return false;
+			if (string.IsNullOrWhiteSpace(host) || Stubs.DeviceSettings.Get("NetworkConnected", "true") != "true") return false;
 			Uri uri;
 			if (!Uri.TryCreate(host.Contains("://") ? host : "tcp://" + host, UriKind.Absolute, out uri)) return false;
-			var ports = uri.IsDefaultPort || uri.Port < 0 ? (uri.Scheme == "https" ? new[] { 443 } : uri.Scheme == "http" ? new[] { 80 } : new[] { 80, 443 }) : new[] { uri.Port };
-			foreach (var port in ports)
-				try
-				{
-					using (var client = new TcpClient())
-						if (client.ConnectAsync(uri.Host, port).Wait(2000) && client.Connected) return true;
-				}
-				catch (Exception) { }
-			return false;
+			try { return Dns.GetHostAddresses(uri.Host).Length > 0; }
+			catch (Exception) { return false; }
 		}
 	}
 }
