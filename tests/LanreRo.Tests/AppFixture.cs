@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
+using Android.App;
 using AndroidHost;
 using Xunit;
 
@@ -39,13 +40,28 @@ namespace LanreRo.Tests
 			Device.Start("--set", "DataDir=" + DataDir);
 		}
 
-		/// <summary>Back to the login screen (as after a logout) and logs in with these credentials.</summary>
+		/// <summary>Logs in on the login screen with these credentials and waits for Home.</summary>
 		public string Login(string user = "manager", string password = "manager123")
 		{
 			Device.Type("txt_username_login", user);
 			Device.Type("txt_password_login", password);
-			Device.Tap("btn_text_login");
-			return Device.Wait(10000);
+			return Until("== HomeView", Device.Tap("btn_text_login"));
+		}
+
+		/// <summary>Brings the app to the login screen through its own menu (or relaunches it if it ended).</summary>
+		public void ToLogin()
+		{
+			var s = Device.Screen();
+			if (s.StartsWith("(no activity")) ActivityStack.Launch(Device.Launcher);
+			else if (!s.StartsWith("== LoginView")) { Device.Menu("mnu_logout"); Device.Answer("yes"); }
+			Assert.StartsWith("== LoginView", Until("== LoginView", Device.Screen()));
+		}
+
+		/// <summary>Polls the screen (toasts stay listed until the next command) until it shows the text, for at most 30 s.</summary>
+		public string Until(string text, string screen = "")
+		{
+			for (int i = 0; i < 60 && !screen.Contains(text); i++) { Thread.Sleep(500); screen = Device.Screen(); }
+			return screen;
 		}
 
 		public void Dispose()

@@ -31,20 +31,8 @@ namespace LanreRo.Tests
 
 		public LoginTests(AppFixture app) { _app = app; ToLogin(); }
 
-		/// <summary>Polls the screen (toasts stay listed until the next command) until it shows the text.</summary>
-		string Until(string text, string screen = "")
-		{
-			for (int i = 0; i < 60 && !screen.Contains(text); i++) { Thread.Sleep(500); screen = D.Screen(); }
-			return screen;
-		}
-
-		void ToLogin()
-		{
-			var s = D.Screen();
-			if (s.StartsWith("(no activity")) ActivityStack.Launch(D.Launcher);
-			else if (!s.StartsWith("== LoginView")) { D.Menu("mnu_logout"); D.Answer("yes"); }
-			Assert.StartsWith("== LoginView", Until("== LoginView", D.Screen()));
-		}
+		string Until(string text, string screen = "") => _app.Until(text, screen);
+		void ToLogin() => _app.ToLogin();
 
 		/// <summary>As AppFixture.Login, but returns the tap's screen: a later Wait would drop the toasts shown since.</summary>
 		string LogIn(string user = "manager", string password = "manager123")

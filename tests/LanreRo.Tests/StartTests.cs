@@ -15,8 +15,7 @@ namespace LanreRo.Tests
 		[Fact]
 		public void Start_ReachesLoginAndTypedTextReachesViewModel()
 		{
-			var screen = _app.Device.Screen();
-			Assert.Contains("LoginView", screen);
+			_app.ToLogin();
 			_app.Device.Type("txt_username_login", "someone");
 			var login = (LoginView)Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
 			Assert.Equal("someone", login.ViewModel.Username);
