@@ -161,6 +161,12 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b0016
             public const int ll_placeholder = 2131427350;
             
+            // aapt resource value: 0x7f0b0600
+            public const int lvCategory = 2131428864;
+            
+            // aapt resource value: 0x7f0b0601
+            public const int lvSkill = 2131428865;
+            
             // aapt resource value: 0x7f0b0017
             public const int mnu_logout = 2131427351;
             
@@ -184,6 +190,9 @@ namespace LanreRo.Droid {
             
             // aapt resource value: 0x7f0b001e
             public const int spSelectTemplate = 2131427358;
+            
+            // aapt resource value: 0x7f0b0602
+            public const int spTemplate = 2131428866;
             
             // aapt resource value: 0x7f0b001f
             public const int svSkill = 2131427359;
@@ -256,6 +265,24 @@ namespace LanreRo.Droid {
             
             // aapt resource value: 0x7f0b0407
             public const int txtOtpPhone = 2131428359;
+            
+            // aapt resource value: 0x7f0b0300
+            public const int spSelectUser = 2131428096;
+            
+            // aapt resource value: 0x7f0b0301
+            public const int spFieldValue = 2131428097;
+            
+            // aapt resource value: 0x7f0b0302
+            public const int txtFieldItem = 2131428098;
+            
+            // aapt resource value: 0x7f0b0303
+            public const int txtFieldLabel = 2131428099;
+            
+            // aapt resource value: 0x7f0b0304
+            public const int txtFieldOther = 2131428100;
+            
+            // aapt resource value: 0x7f0b0305
+            public const int txtFieldValue = 2131428101;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
