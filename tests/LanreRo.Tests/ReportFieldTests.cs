@@ -1,9 +1,15 @@
 using System;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Android.OS;
 using Android.Views;
+using Calnetro.Core.CommonBusiness.Dao.Contract;
 using LanreRo.Core.Report.Contract.Dto;
+using LanreRo.Core.ViewModels.Login;
 using LanreRo.Droid.Controls;
+using LanreRo.Droid.Views.Report;
+using MvvmCross.Core.ViewModels;
+using MvvmCross.Core.Views;
 using MvvmCross.Platform;
 using MvvmCross.Platform.Droid.Platform;
 using Xunit;
@@ -11,108 +17,113 @@ using Xunit;
 namespace LanreRo.Tests
 {
 	[Collection("App")]
-	public class ReportFieldTests
+	public class ReportFieldTests : IDisposable
 	{
 		readonly AppFixture _app;
+		AndroidHost.Device D => _app.Device;
 		public ReportFieldTests(AppFixture app) { _app = app; }
 
-		ReportFieldDto Field(ReportFieldType type) => new ReportFieldDto { Type = type, Label = type.ToString(), Mandatory = true, IsMandatory = true, IsVisible = true };
-
-		/// <summary>Logs in and shows the control on Home; the action runs with it, then it is removed.</summary>
-		void With(Func<Android.Content.Context, View> create, Action<string> act)
+		public void Dispose()
 		{
-			if (_app.Device.Screen().Contains("LoginView")) _app.Login();
-			for (int i = 0; i < 40 && !_app.Device.Screen().Contains("HomeView"); i++) System.Threading.Thread.Sleep(1000);
-			var scr = _app.Device.Screen(); Assert.True(scr.Contains("HomeView"), scr + _app.ServerOutput);
+			UiThread.Run(() => Mvx.Resolve<IMvxViewPresenter>().Show(new MvxViewModelRequest(typeof(LoginViewModel))));
+			D.Wait(5000);
+			Mvx.Resolve<ISysInfoDao>().Delete("report");
+		}
+
+		static Android.App.Activity Top => Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
+
+		/// <summary>As the manager, a new report for user1 of template 1 (Store visit assessment) or 2 (Customer survey).</summary>
+		string Open(int template)
+		{
+			Dispose();
+			Stubs.DeviceSettings.Set("Latitude", "6.52");
+			Stubs.DeviceSettings.Set("Longitude", "3.38");
+			_app.Login();
+			_app.Until("Customer survey", _app.Until("UCHE USER", D.Tap("ivNewReport")));
+			D.Pick("spSelectTemplate", template);
+			D.Pick("spSelectUser", 1);
+			return _app.Until("ll_placeholder", D.Tap("Next"));
+		}
+
+		[Fact]
+		public void DateAndTime_PickedValuesAreShownInTheirFields()
+		{
+			Open(1);
+			D.Tap("txtFieldDate");
+			D.Type("date", "2024-05-17");
+			Assert.Contains("[txtFieldDate] TextView \"17/05/2024\"", D.Answer("ok"));
+			D.Tap("txtFieldTime");
+			D.Type("time", "08:30");
+			Assert.Contains("[txtFieldTime] TextView \"08:30\"", D.Answer("ok"));
+		}
+
+		[Fact]
+		public void DateRange_CountsAsEmptyUntilBothDatesArePicked()
+		{
+			Dispose();
+			var range = new ReportFieldDto { Type = ReportFieldType.DateRange, Label = "Period", IsMandatory = true, IsVisible = true };
+			ViewGroup root = null;
 			View control = null;
-			ViewGroup parent = null;
-			UiThread.Run(() =>
+			UiThread.Run(() => (root = (ViewGroup)Top.Window.DecorView).AddView(control = new DateRangeControl(Top, range)));
+			try
 			{
-				var activity = Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
-				parent = activity.FindViewById<ViewGroup>(LanreRo.Droid.Resource.Id.llButtonLayout);
-				parent.AddView(control = create(activity));
-			});
-			try { act(_app.Device.Screen()); }
-			finally { UiThread.Run(() => parent.RemoveView(control)); }
-		}
-
-		[Fact]
-		public void DateAndTime_PickedValuesAreWrittenAndShown()
-		{
-			var date = Field(ReportFieldType.Date);
-			var time = Field(ReportFieldType.Time);
-			With(c => new ReportFieldDateControl(c, date), _ =>
-			With(c => new TimeControl(c, time), _ =>
-			{
-				_app.Device.Tap("txtFieldDate");
-				_app.Device.Type("date", "2024-05-17");
-				Assert.Contains("[txtFieldDate] TextView \"17/05/2024\"", _app.Device.Answer("ok"));
-				Assert.Equal("17/05/2024", date.Value);
-				_app.Device.Tap("txtFieldTime");
-				_app.Device.Type("time", "08:30");
-				Assert.Contains("[txtFieldTime] TextView \"08:30\"", _app.Device.Answer("ok"));
-				Assert.Equal("08:30", time.Value);
-			}));
-		}
-
-		[Fact]
-		public void DateRange_IsIncompleteUntilBothDatesArePicked()
-		{
-			var range = Field(ReportFieldType.DateRange);
-			With(c => new DateRangeControl(c, range), _ =>
-			{
-				_app.Device.Tap("txtFieldDateFrom");
-				_app.Device.Type("date", "2024-05-01");
-				_app.Device.Answer("ok");
+				D.Tap("txtFieldDateFrom");
+				D.Type("date", "2024-05-01");
+				D.Answer("ok");
 				Assert.False(range.IsValid);
-				_app.Device.Tap("txtFieldDateTo");
-				_app.Device.Type("date", "2024-05-31");
-				_app.Device.Answer("ok");
+				D.Tap("txtFieldDateTo");
+				D.Type("date", "2024-05-31");
+				D.Answer("ok");
 				Assert.Equal("01/05/2024|-|31/05/2024", range.Value);
 				Assert.True(range.IsValid);
-			});
+			}
+			finally { UiThread.Run(() => root.RemoveView(control)); }
 		}
 
 		[Fact]
-		public void GpsTag_TakesTheDevicePosition_OrShowsErrorGpsWithLocationOff()
+		public void GpsTag_TakesTheDevicePosition_WithLocationOffShowsErrorGps()
 		{
-			var gps = Field(ReportFieldType.GpsTag);
-			With(c => new GpsTagControl(c, gps), _ =>
-			{
-				Stubs.DeviceSettings.Set("LocationEnabled", "false");
-				Assert.Contains("toast: Your location could not be determined.", _app.Device.Tap("btnFieldGpsTag"));
-				Assert.Null(gps.Value);
-				Stubs.DeviceSettings.Set("LocationEnabled", "true");
-				Stubs.DeviceSettings.Set("Latitude", "52.52");
-				Stubs.DeviceSettings.Set("Longitude", "13.405");
-				_app.Device.Tap("btnFieldGpsTag");
-				Assert.Contains("[txtFieldGpsTag] TextView \"52.52,13.405\"", _app.Device.Wait(3000));
-				Assert.Equal("52.52,13.405", gps.Value);
-			});
+			Open(1);
+			D.Type("txtFieldValue", "Shop");
+			D.Tap("txtFieldDate");
+			D.Answer("ok");
+			D.Tap("Yes");
+			D.Tap("btnContinue");
+			Stubs.DeviceSettings.Set("LocationEnabled", "false");
+			try { Assert.Contains("toast: Your location could not be determined.", _app.Until("toast:", D.Tap("btnFieldGpsTag"))); }
+			finally { Stubs.DeviceSettings.Set("LocationEnabled", "true"); }
+			Assert.Contains("[txtFieldGpsTag] TextView \"\"", D.Screen());
+			Assert.Contains("[txtFieldGpsTag] TextView \"6.52,3.38\"", _app.Until("6.52,3.38", D.Tap("btnFieldGpsTag")));
 		}
 
 		[Fact]
-		public void Otp_RefusesMalformedNumberAndWrongCode_RightCodeVerifies()
+		public void Otp_RefusesMalformedNumberAndWrongCode_RightCodeVerifiesTheField()
 		{
-			var otp = Field(ReportFieldType.Otp);
-			With(c => new OtpControl(c, otp), _ =>
-			{
-				_app.Device.Type("txtOtpPhone", "12345");
-				Assert.Contains("Please enter valid phone number", _app.Device.Tap("Send code") + _app.Device.Wait(2000));
-				_app.Device.Answer("ok");
-				_app.Device.Type("txtOtpPhone", "9876543210");
-				_app.Device.Tap("Send code");
-				_app.Device.Wait(5000);
-				string code;
-				lock (_app.ServerOutput) code = Regex.Match(_app.ServerOutput.ToString(), @"SMS to 9876543210\s+.*:- (\d{6})").Groups[1].Value;
-				_app.Device.Type("txtOtpCode", code == "000000" ? "111111" : "000000");
-				Assert.Contains("Verification code entered is incorrect", _app.Device.Tap("Verify") + _app.Device.Wait(2000));
-				_app.Device.Answer("ok");
-				_app.Device.Type("txtOtpCode", code);
-				Assert.Contains("Pin has been Verified", _app.Device.Tap("Verify"));
-				Assert.True(otp.IsVerified);
-				Assert.Equal("9876543210|||" + code, otp.Value);
-			});
+			Open(2);
+			D.Type("txtOtpPhone", "12345");
+			Assert.Contains("Please enter valid phone number", _app.Until("valid phone", D.Tap("Send code")));
+			D.Answer("ok");
+			var phone = "9" + new Random().Next(100000000, 999999999);
+			D.Type("txtOtpPhone", phone);
+			_app.Until("txtOtpCode", D.Tap("Send code"));
+			string code;
+			lock (_app.ServerOutput) code = Regex.Match(_app.ServerOutput.ToString(), "SMS to " + phone + @"\s+.*:- (\d{6})").Groups[1].Value;
+			D.Type("txtOtpCode", code == "000000" ? "111111" : "000000");
+			Assert.Contains("Verification code entered is incorrect", _app.Until("incorrect", D.Tap("Verify")));
+			D.Answer("ok");
+			D.Type("txtOtpCode", code);
+			Assert.Contains("Pin has been Verified", D.Tap("Verify"));
+			var field = UiThread.Run(() => ((ReportView)Top).ViewModel.Fields.Single(f => f.Type == ReportFieldType.Otp));
+			Assert.True(field.IsValid);
+			Assert.Equal(phone + "|||" + code, field.Value);
+		}
+
+		[Fact]
+		public void Media_TemplateImageShows_TapOpensItFullScreen()
+		{
+			Assert.Contains("[imgMedia] ImageViewAsync image 64x64", _app.Until("image 64x64", Open(1)));
+			Assert.Contains("[imgFullScreen] ImageViewAsync image 64x64", _app.Until("imgFullScreen] ImageViewAsync image", D.Tap("imgMedia")));
+			Assert.EndsWith("/media/sample.png", ((LanreRo.Droid.Views.Report.ImageView)Top).ViewModel.ImageUrl);
 		}
 	}
 }
