@@ -27,30 +27,18 @@ namespace LanreRo.Tests
 			_app = app;
 			Stubs.DeviceSettings.Set("Latitude", "6.52");
 			Stubs.DeviceSettings.Set("Longitude", "3.38");
-			ShowLogin();
-			// A report left open is kept as a draft that the next report screen would restore.
-			Mvx.Resolve<ISysInfoDao>().Delete("report");
+			_app.ToLogin();
 			_app.Login();
-			Until("== HomeView");
-			D.Tap("ivNewReport");
-			Until("UCHE USER");
+			_app.Until("UCHE USER", D.Tap("ivNewReport"));
 		}
 
-		public void Dispose() => ShowLogin();
-
-		void ShowLogin()
+		/// <summary>Leaves the report screens for the login screen (clearing the task, as after the session ends) and drops
+		/// the draft that the report screen keeps of an unfinished report, which the next report screen would restore.</summary>
+		public void Dispose()
 		{
 			UiThread.Run(() => Mvx.Resolve<IMvxViewPresenter>().Show(new MvxViewModelRequest(typeof(LoginViewModel))));
-			D.Wait(5000);
-		}
-
-		/// <summary>The screen once it shows the text (background work may still run when the UI is idle).</summary>
-		string Until(string text)
-		{
-			string screen;
-			for (int i = 0; !(screen = D.Wait(1000)).Contains(text) && i < 50; i++)
-				Thread.Sleep(200);
-			return screen;
+			_app.Until("== LoginView");
+			Mvx.Resolve<ISysInfoDao>().Delete("report");
 		}
 
 		/// <summary>Reads until the read finds what it looks for.</summary>
@@ -64,8 +52,7 @@ namespace LanreRo.Tests
 		string OpenStoreVisit()
 		{
 			D.Pick("spSelectUser", 1);
-			D.Tap("Next");
-			return Until("Store name");
+			return _app.Until("Store name", D.Tap("Next"));
 		}
 
 		/// <summary>Fills the Store visit report up to its last page (score 7.5 of 9), meeting the checks on the way.</summary>
@@ -79,8 +66,7 @@ namespace LanreRo.Tests
 			D.Answer("ok");
 			D.Tap("Yes");
 			D.Tap("btnContinue");
-			D.Tap("btnFieldGpsTag");
-			Until("6.52,3.38");
+			_app.Until("6.52,3.38", D.Tap("btnFieldGpsTag"));
 			D.Type("txtFieldValue", "3");
 			D.Tap("btnContinue");
 			Assert.Contains("Please select an option.", D.Tap("btnContinue"));
