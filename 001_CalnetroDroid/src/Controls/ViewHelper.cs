@@ -29,5 +29,17 @@ namespace Calnetro.Droid.Controls
             checkbox.SetText(text, TextView.BufferType.Normal);
             return checkbox;
         }
+
+        /// <summary>
+        /// A thin divider line: type 1 (table rows) is 1 px, any other type 2 px.
+        /// </summary>
+        public static View CreateSeperator(Context context, bool isHorizontal, int type = 2)
+        {
+            var size = type == 1 ? 1 : 2;
+            var separator = new View(context);
+            separator.LayoutParameters = isHorizontal ? new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, size) : new LinearLayout.LayoutParams(size, ViewGroup.LayoutParams.MatchParent);
+            separator.SetBackgroundColor(Android.Graphics.Color.Gray);
+            return separator;
+        }
     }
 }

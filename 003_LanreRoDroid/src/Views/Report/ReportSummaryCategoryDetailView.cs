@@ -9,6 +9,7 @@ using Android.Widget;
 using LanreRo.Core.Report.Contract.Dto;
 using LanreRo.Core.ViewModels.Report;
 using LanreRo.Droid.Utilities;
+using Calnetro.Droid.Controls;
 using LanreRo.Droid.Views.Common;
 using Toolbar = Android.Support.V7.Widget.Toolbar;
 

@@ -22,6 +22,7 @@ using LanreRo.Core.Report.Contract.Dto;
 using System.ComponentModel;
 using LanreRo.Core.ViewModels.Common;
 using LanreRo.Droid.Controls;
+using Calnetro.Droid.Controls;
 
 using Android.Runtime;
 using System.Runtime;
@@ -204,7 +205,7 @@ namespace LanreRo.Droid.Views.Report
 
             LinearLayout llScore = new LinearLayout(this);
 
-            llScore.Orientation = Orientation.Horizontal;
+            llScore.Orientation = Android.Widget.Orientation.Horizontal;
             llScore.LayoutParameters = new LinearLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             llScore.SetGravity(GravityFlags.CenterHorizontal);
             llScore.SetPadding(0, 40, 0, 40);
