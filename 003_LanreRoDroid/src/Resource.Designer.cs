@@ -161,6 +161,12 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b0016
             public const int ll_placeholder = 2131427350;
             
+            // aapt resource value: 0x7f0b0600
+            public const int lvCategory = 2131428864;
+            
+            // aapt resource value: 0x7f0b0601
+            public const int lvSkill = 2131428865;
+            
             // aapt resource value: 0x7f0b0017
             public const int mnu_logout = 2131427351;
             
@@ -185,8 +191,14 @@ namespace LanreRo.Droid {
             // aapt resource value: 0x7f0b001e
             public const int spSelectTemplate = 2131427358;
             
+            // aapt resource value: 0x7f0b0602
+            public const int spTemplate = 2131428866;
+            
             // aapt resource value: 0x7f0b001f
             public const int svSkill = 2131427359;
+            
+            // aapt resource value: 0x7f0b0700
+            public const int swOnline = 2131429120;
             
             // aapt resource value: 0x7f0b0020
             public const int titleDialog = 2131427360;
@@ -226,6 +238,48 @@ namespace LanreRo.Droid {
             
             // aapt resource value: 0x7f0b002c
             public const int webview = 2131427372;
+            
+            // aapt resource value: 0x7f0b0400
+            public const int btnFieldGpsTag = 2131428352;
+            
+            // aapt resource value: 0x7f0b0401
+            public const int txtFieldDate = 2131428353;
+            
+            // aapt resource value: 0x7f0b0402
+            public const int txtFieldDateFrom = 2131428354;
+            
+            // aapt resource value: 0x7f0b0403
+            public const int txtFieldDateTo = 2131428355;
+            
+            // aapt resource value: 0x7f0b0404
+            public const int txtFieldGpsTag = 2131428356;
+            
+            // aapt resource value: 0x7f0b0405
+            public const int txtFieldTime = 2131428357;
+            
+            // aapt resource value: 0x7f0b0406
+            public const int txtOtpCode = 2131428358;
+            
+            // aapt resource value: 0x7f0b0407
+            public const int txtOtpPhone = 2131428359;
+            
+            // aapt resource value: 0x7f0b0300
+            public const int spSelectUser = 2131428096;
+            
+            // aapt resource value: 0x7f0b0301
+            public const int spFieldValue = 2131428097;
+            
+            // aapt resource value: 0x7f0b0302
+            public const int txtFieldItem = 2131428098;
+            
+            // aapt resource value: 0x7f0b0303
+            public const int txtFieldLabel = 2131428099;
+            
+            // aapt resource value: 0x7f0b0304
+            public const int txtFieldOther = 2131428100;
+            
+            // aapt resource value: 0x7f0b0305
+            public const int txtFieldValue = 2131428101;
             
             static Id() {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
