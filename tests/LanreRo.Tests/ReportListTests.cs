@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Android.OS;
+using Calnetro.Core.CommonBusiness.Dao.Contract;
 using Calnetro.Core.Network;
 using Calnetro.Core.Session;
 using LanreRo.Core.Report.Contract;
@@ -40,12 +41,19 @@ namespace LanreRo.Tests
 
 		static object Top => Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity;
 
-		/// <summary>Logs the manager in afresh, stores a rated report through the app's delegate and opens the report list.</summary>
-		ReportCompleteDto ListWithNewReport(TemplateType type = TemplateType.Report)
+		void Login()
 		{
 			if (!(Top is LoginView)) ShowLogin();
 			_app.Login();
 			Until("== HomeView");
+		}
+
+		static string StoreName(ReportCompleteDto r) => r.Template.Groups[0].Fields.First(f => f.Label == "Store name").Value;
+
+		/// <summary>Logs the manager in afresh, stores a rated report through the app's delegate and opens the report list.</summary>
+		ReportCompleteDto ListWithNewReport(TemplateType type = TemplateType.Report)
+		{
+			Login();
 			var reports = Mvx.Resolve<IReportDelegate>();
 			var me = BaseAppSession.Current.Get<UserDto>("CurrentUser");
 			var t = reports.GetTemplates(me).Result.Templates.First(x => x.Type == TemplateType.Report);
@@ -67,12 +75,14 @@ namespace LanreRo.Tests
 			return ((ReportSummaryView)Top).ViewModel;
 		}
 
-		string Delete(string answer)
+		/// <summary>Runs the summary's DeleteCommand, answers its confirmation and returns the screen once it shows what is expected.</summary>
+		string Delete(string answer, string expect)
 		{
 			var vm = ((ReportSummaryView)Top).ViewModel;
 			UiThread.Run(() => vm.DeleteCommand.Execute(null));
 			Assert.Contains("Do you really want to delete this report?", _app.Device.Wait(5000));
-			return _app.Device.Answer(answer) + _app.Device.Wait(10000);
+			var screen = _app.Device.Answer(answer);
+			return screen.Contains(expect) ? screen : Until(expect);
 		}
 
 		[Fact]
@@ -116,9 +126,8 @@ namespace LanreRo.Tests
 		{
 			var r = ListWithNewReport();
 			OpenSummary();
-			Assert.Contains("== ReportSummaryView", Delete("no"));
-			var screen = Delete("yes");
-			Assert.Contains("== ReportListView", screen);
+			Assert.DoesNotContain("dialog", Delete("no", "== ReportSummaryView"));
+			Delete("yes", "== ReportListView");
 			var list = ((ReportListView)Top).ViewModel;
 			for (int i = 0; i < 20 && list.ReportList.Any(x => x.Id == r.Id); i++) _app.Device.Wait(250);
 			Assert.DoesNotContain(list.ReportList, x => x.Id == r.Id);
@@ -133,12 +142,47 @@ namespace LanreRo.Tests
 			var json = (JsonClient)Mvx.Resolve<IJsonClient>();
 			var url = json.ServerUrl;
 			json.ServerUrl = "http://127.0.0.1:1/";
-			try { var x = Delete("yes"); Assert.True(x.Contains("toast: Connection error. Please try again."), x); }
+			try { Delete("yes", "toast: Connection error. Please try again."); }
 			finally { json.ServerUrl = url; }
 			vm.Report.Template = null;
-			Assert.Contains("toast: The report could not be deleted.", Delete("yes"));
+			Delete("yes", "toast: The report could not be deleted.");
 			Assert.Equal((int)ReportStatus.Complete, Mvx.Resolve<IReportDelegate>().Detail(r.Id).Result.Status);
 			Assert.Contains("== ReportListView", _app.Device.Back());
+		}
+	
+		[Fact]
+		public void Edit_ReopensTheReportsFormWithItsValues()
+		{
+			var r = ListWithNewReport();
+			var vm = OpenSummary();
+			UiThread.Run(() => vm.EditCommand.Execute(null));
+			Assert.Contains("== ReportView", Until("[txtFieldValue] CalnetroEditText \"Corner Shop\""));
+			Assert.Equal(r.Id, ((ReportView)Top).ViewModel.Report.Id);
+			_app.Device.Back();
+		}
+
+		[Fact]
+		public void Draft_KeptWhileTheFormIsPaused()
+		{
+			Login();
+			var drafts = Mvx.Resolve<ISysInfoDao>();
+			drafts.Delete("report");
+			_app.Device.Tap("ivNewReport");
+			Until("UCHE USER");
+			_app.Device.Pick("spSelectUser", 1);
+			_app.Device.Tap("Next");
+			Until("Store name");
+			_app.Device.Type("txtFieldValue", "Corner Shop");
+			var form = ((ReportView)Top).ViewModel;
+			UiThread.Run(() => Mvx.Resolve<IMvxViewPresenter>().Show(new MvxViewModelRequest(typeof(ReportListViewModel))));
+			Until("== ReportListView");
+			Assert.Equal("Corner Shop", StoreName(drafts.Find<ReportCompleteDto>("report")));
+			Assert.Contains("[txtFieldValue] CalnetroEditText \"Corner Shop\"", _app.Device.Back());
+			Assert.Null(drafts.Find<ReportCompleteDto>("report"));
+			_app.Device.Type("txtFieldValue", "Corner Shop 2");
+			Assert.Equal("Corner Shop 2", StoreName(form.Report));
+			_app.Device.Back();
+			Assert.Null(drafts.Find<ReportCompleteDto>("report"));
 		}
 	}
 }
