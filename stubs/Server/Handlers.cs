@@ -72,7 +72,7 @@ namespace Stubs.Server
 			{
 				return new { Id = Guid.Empty, IsValid = false };
 			}
-			Console.WriteLine($"--- e-mail to {u.Email}\nSubject: Your LanreRo login\n\nHello {u.Name},\nyour user name is {u.Username} and your password is {u.Password}.\n---");
+			Console.WriteLine($"--- e-mail to {u.Email}\nSubject: Reset your LanreRo password\n\nHello {u.Name},\na password reset was requested for your user {u.Username}.\n---");
 			return new { Id = u.Id, IsValid = true };
 		}
 
