@@ -103,6 +103,7 @@ namespace AndroidHost
 			var view = Find(id);
 			if (index != null) return TapItem(view, index.Value);
 			if (!view.IsShown) throw new InvalidOperationException(id + " is not shown");
+			if (!view.Clickable) throw new InvalidOperationException(id + " is not clickable");
 			return () => view.PerformClick();
 		});
 

@@ -131,9 +131,17 @@ namespace LanreRo.Tests
 					Assert.Contains("A new version of the app is available. Please update.", s);
 					Assert.DoesNotContain("[txt_version_login]", s);
 					Assert.Contains("[txt_version_login]", D.Answer("Cancel"));
+					Assert.Equal("error: txt_forgot_password_login is not clickable", D.Execute("tap txt_forgot_password_login"));
+					Assert.StartsWith("== LoginView", D.Screen());
 				});
 			}
-			finally { server.Kill(true); UiThread.Run(() => vm.IsDisabled = true); }
+			finally
+			{
+				server.Kill(true);
+				UiThread.Run(() => { vm.IsDisabled = true; Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity.Finish(); });
+				D.Wait();
+				ToLogin();
+			}
 		}
 
 		[Fact]

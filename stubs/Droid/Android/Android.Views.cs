@@ -153,19 +153,21 @@ namespace Android.Views
 		internal virtual void AddFocusables(List<View> list) { if (Focusable && Visibility == ViewStates.Visible) list.Add(this); }
 
 		// events
-		public event EventHandler Click;
+		EventHandler _click;
+		/// <summary>As Xamarin's, adding a handler sets the click listener, so the view becomes clickable.</summary>
+		public event EventHandler Click { add { _click += value; Clickable = true; } remove => _click -= value; }
 		public event EventHandler<LongClickEventArgs> LongClick;
 		public event EventHandler<KeyEventArgs> KeyPress;
 		public event EventHandler<TouchEventArgs> Touch;
 		IOnClickListener _onClick;
 		public void SetOnClickListener(IOnClickListener l) { _onClick = l; Clickable = true; }
-		public bool HasOnClickListeners => Click != null || _onClick != null;
+		public bool HasOnClickListeners => _click != null || _onClick != null;
 		public virtual bool PerformClick()
 		{
 			if (!Enabled) return false;
 			bool handled = false;
 			if (_onClick != null) { _onClick.OnClick(this); handled = true; }
-			if (Click != null) { Click(this, EventArgs.Empty); handled = true; }
+			if (_click != null) { _click(this, EventArgs.Empty); handled = true; }
 			return handled;
 		}
 		public bool CallOnClick() => PerformClick();
