@@ -138,7 +138,7 @@ namespace LanreRo.Tests
 			finally
 			{
 				server.Kill(true);
-				UiThread.Run(() => { vm.IsDisabled = true; Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity.Finish(); });
+				UiThread.Run(() => Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity.Finish());
 				D.Wait();
 				ToLogin();
 			}
