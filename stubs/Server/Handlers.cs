@@ -39,7 +39,7 @@ namespace Stubs.Server
 			{
 				return new { Status = ResultStatus.ValidationError };
 			}
-			// The password goes back as the user typed it: the app's offline login compares it so.
+			// The password goes back only as its hash, which the app's offline login compares.
 			return new { Status = ResultStatus.OK, User = _store.Expand(u) };
 		}
 

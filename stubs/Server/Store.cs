@@ -71,10 +71,11 @@ namespace Stubs.Server
 
 		public RoleDto FindRole(Guid? id) => Data.Roles.Find(r => r.Id == id);
 
-		// The user as the app receives it: parent (without its password or parents), role and permissions filled in.
+		// The user as the app receives it: password as its hash, parent (without its password or parents), role and permissions filled in.
 		public UserDto Expand(UserDto u)
 		{
 			var c = Clone(u);
+			c.Password = Handlers.Hash(u.Password);
 			var p = FindUser(u.Parent?.Id);
 			c.Parent = p == null ? null : new UserDto { Id = p.Id, Name = p.Name, Email = p.Email, Username = p.Username, TenantId = p.TenantId, Role = p.Role, RoleId = p.RoleId, Status = p.Status };
 			c.UserRole = FindRole(u.RoleId);

@@ -126,6 +126,15 @@ namespace LanreRo.Tests
 				Assert.True(ready.Wait(60000));
 				WithServer($"http://127.0.0.1:{port}/", () =>
 				{
+					// a two-digit part: 10.0.0 is newer than 9.9.9, so nothing is asked and the link stays
+					var version = Stubs.DeviceSettings.Get("AppVersion", "1.0.0.0");
+					Stubs.DeviceSettings.Set("AppVersion", "10.0.0.0");
+					UiThread.Run(() => { vm.IsDisabled = false; vm.CheckAppVerCommand.Execute(null); });
+					for (int i = 0; i < 60 && !vm.IsDisabled; i++) Thread.Sleep(500);
+					Stubs.DeviceSettings.Set("AppVersion", version);
+					Assert.True(vm.IsDisabled);
+					Assert.DoesNotContain("Update available", D.Screen());
+
 					UiThread.Run(() => vm.CheckAppVerCommand.Execute(null));
 					var s = Until("Update available");
 					Assert.Contains("A new version of the app is available. Please update.", s);

@@ -82,6 +82,7 @@ namespace LanreRo.Core.Message
                 // The settings ask for indented output, which overrides Formatting.None.
                 msg.Value = JsonConvert.SerializeObject(dto, Newtonsoft.Json.Formatting.None, new JsonSerializerSettings() { Formatting = Formatting.Indented, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
                 this.MessageDao.Save(msg);
+                tx.Complete();
 
                 return true;
             }
@@ -111,6 +112,7 @@ namespace LanreRo.Core.Message
             {
                 // Deletes whatever Find returns, including null when the id is missing.
                 MessageDao.Delete(MessageDao.Find(id.ToString()));
+                tx.Complete();
                 return true;
             }
         }

@@ -141,6 +141,7 @@ namespace LanreRo.Core.Report
                 report.Value = JsonConvert.SerializeObject(dto, Formatting.None, new JsonSerializerSettings { Formatting = Formatting.None, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
 
                 ReportDao.Save(report);
+                tr.Complete();
 
                 }
 
@@ -166,6 +167,7 @@ namespace LanreRo.Core.Report
                 report.Value = JsonConvert.SerializeObject(dto, Formatting.None, new JsonSerializerSettings{Formatting = Formatting.None, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
 
                 ReportTemplateDao.Save(report);
+                tr.Complete();
 
                 }
 
@@ -190,6 +192,7 @@ namespace LanreRo.Core.Report
                 templateRole.Value = JsonConvert.SerializeObject(dto, Formatting.None, new JsonSerializerSettings { Formatting = Formatting.None, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
 
                 TemplateRoleDao.Save(templateRole);
+                tr.Complete();
 
                 }
 
@@ -228,6 +231,7 @@ namespace LanreRo.Core.Report
                     ReportDao.Delete(report.Id);
                     }
 
+                tr.Complete();
                 return true;
                 }
             }
@@ -240,6 +244,7 @@ namespace LanreRo.Core.Report
                 ReportDao.Delete();
                 ReportTemplateDao.Delete();
                 TemplateRoleDao.Delete();
+                tr.Complete();
                 return true;
                 }
             }

@@ -71,7 +71,7 @@ namespace LanreRo.Core.Security
                 if (userDto != null && userDto.Permissions != null && syncInfo != null &&
                     syncInfo.IsCompleted)
                 {
-                    if (userDto.Password == password)
+                    if (userDto.Password == Resolver.CurrentResolver.Resolve<ICryptoProvider>().ComputeHash(password))
                     {
                         result.Status = ResultStatus.OK;
                         result.User = userDto;

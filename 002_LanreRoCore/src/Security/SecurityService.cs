@@ -85,6 +85,7 @@ namespace LanreRo.Core.Security
                     Value = JsonConvert.SerializeObject(dto)
                 };
                 UserDao.Save(user);
+                scope.Complete();
             }
 
             return true;
@@ -114,6 +115,7 @@ namespace LanreRo.Core.Security
             using (DBTransactionScope scope = new DBTransactionScope())
             {
                 UserDao.Delete();
+                scope.Complete();
                 return true;
             }
         }

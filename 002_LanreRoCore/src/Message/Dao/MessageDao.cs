@@ -46,9 +46,11 @@ namespace LanreRo.Core.Message.Dao
         /// </summary>
         public virtual bool UpdateStatus(string id, int state)
         {
-            using (new DBTransactionScope())
+            using (var scope = new DBTransactionScope())
             {
-                return GetConnection().Execute("update MESSAGE set Status = ? where Id = ?", state, id ) > 0;
+                var changed = GetConnection().Execute("update MESSAGE set Status = ? where Id = ?", state, id ) > 0;
+                scope.Complete();
+                return changed;
             }
         }
 

@@ -41,7 +41,9 @@ namespace LanreRo.Core.Report.Dao
             {
             using (var tr = new DBTransactionScope())
                 {
-                return GetConnection().Execute (@"update REPORT set Status = ? where Id = ?", state, id) > 0;
+                var changed = GetConnection().Execute (@"update REPORT set Status = ? where Id = ?", state, id) > 0;
+                tr.Complete();
+                return changed;
                 }
             }
 

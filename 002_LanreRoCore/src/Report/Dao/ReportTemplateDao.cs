@@ -29,7 +29,9 @@ namespace LanreRo.Core.Report.Dao
             using (var tr = new DBTransactionScope())
                 {
                 // Returns false when no row has that Id.
-                return GetConnection().Execute("update REPORTTEMPLATE set Status = ? where Id = ?", state, id) > 0;
+                var changed = GetConnection().Execute("update REPORTTEMPLATE set Status = ? where Id = ?", state, id) > 0;
+                tr.Complete();
+                return changed;
                 }
             }
 

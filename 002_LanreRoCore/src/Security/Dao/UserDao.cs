@@ -36,7 +36,9 @@ namespace LanreRo.Core.Security.Dao
 
             using (DBTransactionScope scope = new DBTransactionScope())
             {
-                return GetConnection().Execute("update USER set Status = ? where Id = ?", state, id) > 0;
+                var changed = GetConnection().Execute("update USER set Status = ? where Id = ?", state, id) > 0;
+                scope.Complete();
+                return changed;
             }
         }
 

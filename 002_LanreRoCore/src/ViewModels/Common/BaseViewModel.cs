@@ -157,6 +157,7 @@ namespace LanreRo.Core.ViewModels.Common
         public void Dispose()
         {
             DisposeImpl();
+            _networkStatustoken?.Dispose();
         }
 
         #endregion

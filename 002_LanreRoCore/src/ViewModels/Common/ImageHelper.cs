@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using Calnetro.Core.CommonBusiness;
 using Calnetro.Core.Core;
 using Calnetro.Core.ExceptionHandling;
@@ -19,6 +20,7 @@ namespace LanreRo.Core.ViewModels.Common
             this.FileStore = fileStore;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public byte[] GetImageData(Guid id)
         {
             try
@@ -46,6 +48,7 @@ namespace LanreRo.Core.ViewModels.Common
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public bool SaveImageData(Guid id, byte[] fileData)
         {
             try
@@ -68,11 +71,13 @@ namespace LanreRo.Core.ViewModels.Common
             }
             catch (Exception ex)
             {
+                _savingId = null;
                 ExceptionHandler.HandleException(ex);
                 return false;
             }
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public bool RemoveImageData(Guid id)
         {
             try

@@ -83,10 +83,9 @@ namespace LanreRo.Core.ViewModels.Home
             get
             {
                 var message = "Hi";
-                if (CurrentUser != null)                
+                if (CurrentUser != null && !String.IsNullOrWhiteSpace(CurrentUser.Name))
                 {
-                    // Takes the first space-separated word of the name. A name that is empty or
-                    // only spaces throws IndexOutOfRangeException here.
+                    // Takes the first space-separated word of the name; an empty name is left out.
                     var firstName = CurrentUser.Name.Split(" ".ToArray(), StringSplitOptions.RemoveEmptyEntries)[0];
                     message += $" {firstName}";
                 }

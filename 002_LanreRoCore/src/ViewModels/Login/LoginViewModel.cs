@@ -235,9 +235,9 @@ namespace LanreRo.Core.ViewModels.Login
                 var versionTracker = CrossVersionTracking.Current;
                 var deviceInfo = CrossDeviceInfo.Current;
 
-                var currentVer = new Version(versionTracker.CurrentVersion.Substring(0, 5));
+                var currentVer = new Version(String.Join(".", versionTracker.CurrentVersion.Split('.').Take(3)));
                 var res = await SecurityDelegate.GetRequiredAppVer();
-                var requiredVer = new Version(res.Version.Version.Substring(0, 5));
+                var requiredVer = new Version(String.Join(".", res.Version.Version.Split('.').Take(3)));
 
                 // A mandatory update that is newer than the installed build asks the user to
                 // update. Declining sets IsDisabled to false, while every other outcome sets it to

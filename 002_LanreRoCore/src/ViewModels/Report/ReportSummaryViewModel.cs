@@ -40,9 +40,9 @@ namespace LanreRo.Core.ViewModels.Report
         private bool _editButtonHidden;
         public bool EditButtonHidden
         {
-            // The getter ignores the backing field and reads AllowEdit from Report. Report must be
-            // loaded before the view reads this.
-            get { return Report.AllowEdit; }
+            // The getter ignores the backing field and reads AllowEdit from Report; the button is
+            // hidden while Report is still loading.
+            get { return Report == null || !Report.AllowEdit; }
             set { _editButtonHidden = value;RaisePropertyChanged(() => EditButtonHidden); }
         }
 
@@ -77,9 +77,9 @@ namespace LanreRo.Core.ViewModels.Report
         public bool _deleteButtonHidden;
         public bool DeleteButtonHidden
         {
-            // The getter reads AllowDelete from Report rather than the backing field. Report must
-            // be loaded before it is bound.
-            get { return Report.AllowDelete; }
+            // The getter reads AllowDelete from Report rather than the backing field; the button is
+            // hidden while Report is still loading.
+            get { return Report == null || !Report.AllowDelete; }
             set { _deleteButtonHidden = value;RaisePropertyChanged(() => DeleteButtonHidden); }
         }
 

@@ -721,11 +721,11 @@ namespace LanreRo.Core.ViewModels.Report
 			}
 			catch (Exception e)
 			{
-				// Exceptions whose message carries this HRESULT are treated as a geolocation error
-				// and logged without being shown to the user.
+				// This HRESULT means the server name could not be resolved, so the user is told
+				// there is no connection to the server.
 				if(e.Message.Contains("Exception from HRESULT: 0x80072EE7"))
 				{
-					ExceptionHandler.HandleException(new GeoLocationException(e.Message), "msg_gps_req_err", silent: true);
+					ExceptionHandler.HandleException(e, "msgNoConnection");
 				}
 				else
 				{

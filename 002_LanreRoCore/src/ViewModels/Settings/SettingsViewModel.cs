@@ -528,8 +528,7 @@ namespace LanreRo.Core.ViewModels.Settings
                 // clear session
                 Session.Clear();
  
-                // Cleared only on success; if reset throws, the flag stays true and later
-                // connection switches are ignored.
+                // Cleared here on success, and in the catch below when reset throws.
                 _resetInProgress = false;
 
                 // go to login ; my code already in async task. dont use task.run to avoid async exception when message showed.
@@ -538,6 +537,7 @@ namespace LanreRo.Core.ViewModels.Settings
             }
             catch (Exception e)
             {
+                _resetInProgress = false;
                 Calnetro.Core.ExceptionHandling.ExceptionHandler.HandleException(e, "msg_resetError");
             }
             finally
