@@ -66,5 +66,16 @@ namespace LanreRo.Tests
 			using (Net(NetworkScopeOption.ForceOnline))
 				Assert.DoesNotContain(List().Messages, m => mine(m));
 		}
+
+		[Fact]
+		public void Scope_OuterDisposedBeforeInner_IsNotRestored()
+		{
+			var before = BaseNetworkScopeFactory.Factory.CurrentScope;
+			var outer = Net(NetworkScopeOption.ForceOffline);
+			var inner = Net(NetworkScopeOption.ForceOnline);
+			outer.Dispose();
+			inner.Dispose();
+			Assert.Same(before, BaseNetworkScopeFactory.Factory.CurrentScope);
+		}
 	}
 }

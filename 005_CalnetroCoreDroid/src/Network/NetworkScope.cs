@@ -78,6 +78,7 @@ namespace Calnetro.Core.Droid.Network
 
                     BaseNetworkScopeFactory.Factory.CurrentScope = currentNetworkScope;
                 }
+                _isDisposed = true;
             }
         }
 

@@ -70,8 +70,6 @@ namespace Calnetro.Core.Droid.Network
                 if(CanOverride)
                 {
                     _isconnected = value; 
-                    // The message reads IsConnected again, so when this sets it offline the getter
-                    // runs a fresh Check first.
                     RaiseStatusChanged();
                 }
             }
@@ -79,7 +77,7 @@ namespace Calnetro.Core.Droid.Network
 
         private void RaiseStatusChanged()
         {
-            _msg.Publish(new NetworkStatusChangedMessage(this) { IsOnlineMode = IsConnected });
+            _msg.Publish(new NetworkStatusChangedMessage(this) { IsOnlineMode = _isconnected });
         }
 
         public bool CanOverride { get; set; }

@@ -71,6 +71,7 @@ namespace Calnetro.Core.Droid.Network
                 // WaitFor blocks the timer thread until ping exits; exit code 0 means a reply came
                 // back.
                 int mPingResult = proc.WaitFor();
+                proc.Destroy();
                 return mPingResult == 0;
             }
             catch (System.Exception)
