@@ -65,12 +65,12 @@ namespace Calnetro.Core.Configuration
 
         public void ConfigureBindings()
         {
-            try
+            var bindings = Config.Root
+                .Element("bindings")
+                .Elements("bind");
+            foreach (var bind in bindings)
             {
-                var bindings = Config.Root
-                    .Element("bindings")
-                    .Elements("bind");
-                foreach (var bind in bindings)
+                try
                 {
                     var srctype = bind.Attribute("service").Value;
                     var dsttype = bind.Attribute("to").Value;
@@ -84,8 +84,8 @@ namespace Calnetro.Core.Configuration
                         var message = string.Format("Unable to load type {0} for {1}", bind.Attribute("service").Value,
                             bind.Attribute("to").Value);
                         CalnetroEventHandler.CurrentHandler.Track(message, CalnetroEventType.Diagnostic);
-                        // This throw is caught below. One bad bind entry skips that entry and all
-                        // that follow it, without failing the caller.
+                        // This throw is caught below. One bad bind entry skips that entry only,
+                        // without failing the caller.
                         throw new ArgumentNullException(message);
                     }
 
@@ -107,38 +107,38 @@ namespace Calnetro.Core.Configuration
                        Mvx.RegisterType(service, implement);
                     }
                 }
-            }
-            catch (Exception exc)
-            {
-                CalnetroEventHandler.CurrentHandler.Track(exc);
+                catch (Exception exc)
+                {
+                    CalnetroEventHandler.CurrentHandler.Track(exc);
+                }
             }
         }
 
         public void Configure(object obj)
         {
             Type objType = obj.GetType();
+            XElement objectConfig;
             try
             {
-                XElement objectConfig;
+                // Single throws on zero matches and on several matches. Both are reported as
+                // not found and leave obj untouched. Descendants matches at any depth under
+                // objects.
+                objectConfig = Config.Root.Element("objects").Descendants().Single(x => x.Name == objType.FullName);
+            }
+            catch
+            {
+                CalnetroEventHandler.CurrentHandler.Track(
+                   "No object binding found for '" + objType.FullName + "'",
+                   CalnetroEventType.Diagnostic);
+                return;
+            } 
+                
+            foreach (var property in objectConfig.Elements("property"))
+            {
                 try
                 {
-                    // Single throws on zero matches and on several matches. Both are reported as
-                    // not found and leave obj untouched. Descendants matches at any depth under
-                    // objects.
-                    objectConfig = Config.Root.Element("objects").Descendants().Single(x => x.Name == objType.FullName);
-                }
-                catch
-                {
-                    CalnetroEventHandler.CurrentHandler.Track(
-                       "No object binding found for '" + objType.FullName + "'",
-                       CalnetroEventType.Diagnostic);
-                    return;
-                } 
-                
-                foreach (var property in objectConfig.Elements("property"))
-                {
                     // The name must match a public property. An unknown name gives null here; the
-                    // resulting exception is tracked and the remaining properties are skipped.
+                    // resulting exception is tracked and only this property is skipped.
                     System.Reflection.PropertyInfo info = objType.GetProperty(property.Attribute("name").Value);
                     // Branch order matters: string is also a class, so it has to be tested before
                     // IsClass.
@@ -185,10 +185,10 @@ namespace Calnetro.Core.Configuration
                         info.SetValue(obj, Mvx.Resolve(info.PropertyType),null);
                     }
                 }
-            }
-            catch (Exception exc)
-            {
-                CalnetroEventHandler.CurrentHandler.Track(exc);
+                catch (Exception exc)
+                {
+                    CalnetroEventHandler.CurrentHandler.Track(exc);
+                }
             }
         }
 
