@@ -119,6 +119,35 @@ namespace LanreRo.Tests
 		}
 
 		[Fact]
+		public void Otp_RightCodeDuringTheResendCountdown_StaysVerifiedWhenTheCountdownEnds()
+		{
+			Dispose();
+			var otp = new ReportFieldDto { Type = ReportFieldType.Otp, Label = "Phone", IsMandatory = true, IsVisible = true };
+			ViewGroup root = null;
+			OtpControl control = null;
+			UiThread.Run(() => (root = (ViewGroup)Top.Window.DecorView).AddView(control = new OtpControl(Top, otp)));
+			// Runs a countdown down by hand, as its timer would, until the screen shows the text.
+			void Tick(string until) { for (int i = 0; i < 30 && !D.Screen().Contains(until); i++) UiThread.Run(() => control.OnTimedEvent(null, null)); }
+			try
+			{
+				var phone = "9" + new Random().Next(100000000, 999999999);
+				D.Type("txtOtpPhone", phone);
+				_app.Until("Resend (", D.Tap("Send code"));
+				Tick("\"Resend Otp\"");
+				_app.Until("Resend (", D.Tap("Resend Otp"));
+				Tick("Resend (3 seconds)");
+				string code;
+				lock (_app.ServerOutput) code = Regex.Match(_app.ServerOutput.ToString(), "SMS to " + phone + @"\s+.*:- (\d{6})").Groups[1].Value;
+				D.Type("txtOtpCode", code);
+				Assert.Contains("Pin has been Verified", D.Tap("Verify"));
+				System.Threading.Thread.Sleep(4000);
+				Assert.Contains("Pin has been Verified", D.Screen());
+				Assert.Equal(phone + "|||" + code, otp.Value);
+			}
+			finally { UiThread.Run(() => root.RemoveView(control)); }
+		}
+
+		[Fact]
 		public void Media_TemplateImageShows_TapOpensItFullScreen()
 		{
 			Assert.Contains("[imgMedia] ImageViewAsync image 64x64", _app.Until("image 64x64", Open(1)));

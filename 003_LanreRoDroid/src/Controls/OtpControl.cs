@@ -241,6 +241,7 @@ namespace LanreRo.Droid.Controls
             {
                 if (_txtVerificationCode.Text == otp)
                 {
+                    _time.Stop();
                     _llSendOtp.Visibility = ViewStates.Gone;
                     _llVerifyOtp.Visibility = ViewStates.Gone;
                     _lblSucess.Visibility = ViewStates.Visible;
