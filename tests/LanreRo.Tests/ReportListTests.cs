@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using Android.OS;
+using Android.Views;
+using Android.Widget;
 using Calnetro.Core.CommonBusiness.Dao.Contract;
 using Calnetro.Core.Network;
 using Calnetro.Core.Session;
@@ -11,6 +13,7 @@ using LanreRo.Core.ViewModels.Login;
 using LanreRo.Core.ViewModels.Report;
 using LanreRo.Droid.Views.Login;
 using LanreRo.Droid.Views.Report;
+using MvvmCross.Binding.Droid.Views;
 using MvvmCross.Core.ViewModels;
 using MvvmCross.Core.Views;
 using MvvmCross.Platform;
@@ -101,6 +104,17 @@ namespace LanreRo.Tests
 		{
 			ListWithNewReport(TemplateType.SkillLevel);
 			Assert.DoesNotContain("[txtStatus]", _app.Device.Screen().Split("#1 ")[0]);
+		}
+
+		[Fact]
+		public void List_RowOfASkillLevelReportReusedForAnotherReport_ShowsStatusAndNumber()
+		{
+			ListWithNewReport();
+			ListWithNewReport(TemplateType.SkillLevel);
+			var list = ((ReportListView)Top).FindViewById<MvxListView>(LanreRo.Droid.Resource.Id.reportListView);
+			var row = UiThread.Run(() => list.Adapter.GetView(1, list.Adapter.GetView(0, null, list), list));
+			Assert.Equal(ViewStates.Visible, row.FindViewById<TextView>(LanreRo.Droid.Resource.Id.txtStatus).Visibility);
+			Assert.Equal(ViewStates.Visible, row.FindViewById<TextView>(LanreRo.Droid.Resource.Id.txtNumber).Visibility);
 		}
 
 		[Fact]

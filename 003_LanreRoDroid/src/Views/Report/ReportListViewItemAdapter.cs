@@ -30,13 +30,17 @@ namespace LanreRo.Droid.Views.Report
             var statusTxt = view.FindViewById<TextView>(Resource.Id.txtStatus);
             var dateTxt = view.FindViewById<TextView>(Resource.Id.txtNumber);
 
-            // Template must not be null for a non-null report, or this throws. Rows are only
-            // hidden here and never shown again, so a recycled row from a skill-level report keeps
-            // these views hidden unless the binding resets them.
+            // Template must not be null for a non-null report, or this throws. Rows of other
+            // reports show both views again, since a recycled row may come from a skill-level report.
             if (reportDto != null && reportDto.Template.Type == TemplateType.SkillLevel)
             {
                 statusTxt.Visibility =  ViewStates.Gone;
                 dateTxt.Visibility = ViewStates.Gone;
+            }
+            else
+            {
+                statusTxt.Visibility = ViewStates.Visible;
+                dateTxt.Visibility = ViewStates.Visible;
             }
 
             return view;
