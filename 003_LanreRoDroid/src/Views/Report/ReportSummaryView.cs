@@ -282,9 +282,10 @@ namespace LanreRo.Droid.Views.Report
             }
 
 
-            // An unspecified measure spec lets each row report its natural size, ignoring the
-            // current width limit.
-            var desiredWidth = View.MeasureSpec.MakeMeasureSpec(listView.Width, MeasureSpecMode.Unspecified);
+            // An at-most measure spec keeps each row within the list's width, so rows whose text
+            // wraps report the height of all their lines. Before the list is laid out its width is
+            // 0, and an unspecified spec lets each row report its natural size instead.
+            var desiredWidth = View.MeasureSpec.MakeMeasureSpec(listView.Width, listView.Width > 0 ? MeasureSpecMode.AtMost : MeasureSpecMode.Unspecified);
 
             int totalHeight = 0;
             View view = null;
@@ -306,8 +307,8 @@ namespace LanreRo.Droid.Views.Report
 
             var AfterParams = listView.LayoutParameters;
             // Adds the dividers between rows, which number one fewer than the rows; for example, 3
-            // rows with a 2px divider add 4px. An empty adapter gives -1 times the divider height.
-            AfterParams.Height = totalHeight + (listView.DividerHeight * (adapter.Count - 1));
+            // rows with a 2px divider add 4px. An empty adapter adds none, so its height is 0.
+            AfterParams.Height = totalHeight + (listView.DividerHeight * System.Math.Max(0, adapter.Count - 1));
 
             listView.LayoutParameters = AfterParams;
 
