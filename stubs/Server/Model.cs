@@ -1,5 +1,5 @@
 // Stand-in backend server replacement: the server's own model, shaped like the JSON the app's DTOs
-// (002_LanreRoCore */Contract/Dto) read and write. Enums are matched by name; their numbers are what
+// (LanreRo.Core */Contract/Dto) read and write. Enums are matched by name; their numbers are what
 // goes over the wire (Newtonsoft default), so they follow the app's enum order.
 
 namespace Stubs.Server
