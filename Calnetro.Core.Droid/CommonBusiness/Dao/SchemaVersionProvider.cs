@@ -106,10 +106,8 @@ namespace Calnetro.Core.Droid.CommonBusiness.Dao
 
         public string GetServerUrl()
         {
-            ApplicationInfo appInfo;
-            appInfo = AndroidGlobals.ApplicationContext.PackageManager.GetApplicationInfo(AndroidGlobals.ApplicationContext.PackageName, PackageInfoFlags.MetaData);
-            var serverUrl = appInfo.MetaData.GetString("BaseUrl");
-            return serverUrl;
+            ApplicationInfo appInfo = AndroidGlobals.ApplicationContext.PackageManager.GetApplicationInfo(AndroidGlobals.ApplicationContext.PackageName, PackageInfoFlags.MetaData);
+            return appInfo.MetaData.GetString("BaseUrl");
         }
         private IMvxAndroidGlobals _androidGlobals;
         public IMvxAndroidGlobals AndroidGlobals
