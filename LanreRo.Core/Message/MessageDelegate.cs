@@ -57,7 +57,7 @@ namespace LanreRo.Core.Message
             // On success the server filter is stored locally before it is returned.
             Result<MessageFilterDto> res = await this.JsonClient.RequestAsync<MessageFilterDto>(null, "Message.GetFilter", Method.Post);
 
-            if (res.HttpStatusCode == 200)
+            if (res.HttpStatusCode == ActionResultCode.OK)
             {
                 if(await this.DoLocallySetFilter(res.Data))
                 {
@@ -97,7 +97,7 @@ namespace LanreRo.Core.Message
         {
             Result<bool> res = await this.JsonClient.RequestAsync<bool>(filter, "Message.SetFilter", Method.Post);
 
-            if(res.HttpStatusCode == 200)
+            if(res.HttpStatusCode == ActionResultCode.OK)
             {
                 if(await Task.Factory.StartNew(() =>
                 {
@@ -151,7 +151,7 @@ namespace LanreRo.Core.Message
             var values = new { From = from, IsSync = isSync, UseFilter = useFilter, Offset = offset, Count = count };
             var res = await this.JsonClient.RequestAsync<MessageSearchResultDto>(values, "Message.List", Method.Post);
 
-            if(res.HttpStatusCode == 200)
+            if(res.HttpStatusCode == ActionResultCode.OK)
             {
                 return await Task.Run(() =>
                 {
@@ -221,7 +221,7 @@ namespace LanreRo.Core.Message
             var values = new { Id = id.HasValue ? id.Value : Guid.Empty };
             var res = await this.JsonClient.RequestAsync<MessageDto>(values, "Message.Detail", Method.Post);
 
-            if(res.HttpStatusCode == 200)
+            if(res.HttpStatusCode == ActionResultCode.OK)
             {
                 return res.Data;
             }
@@ -239,8 +239,7 @@ namespace LanreRo.Core.Message
                 return await Task.Factory.StartNew(() =>
                 {
                     // Returns null when the id is not stored.
-                    var res = this.MessageService.Get(id.Value);
-                    return res;
+                    return this.MessageService.Get(id.Value);
                 });
             }
             else
@@ -273,10 +272,9 @@ namespace LanreRo.Core.Message
 
         private async Task<MessageActionResultDto> DoRemotelyUpdate(MessageDto message)
         {
-            var values = message;
-            var res = await this.JsonClient.RequestAsync<MessageActionResultDto>(values, "Message.Update", Method.Post);
+            var res = await this.JsonClient.RequestAsync<MessageActionResultDto>(message, "Message.Update", Method.Post);
 
-            if(res.HttpStatusCode == 200)
+            if(res.HttpStatusCode == ActionResultCode.OK)
             {
                 // On success the server's copy is cached locally, marked not synchronized.
                 if(res.Data.IsValid)
@@ -343,7 +341,7 @@ namespace LanreRo.Core.Message
             var values = new { Id = id };
             var res = await this.JsonClient.RequestAsync<ActionResultDto>(values, "Message.Delete", Method.Post);
 
-            if(res.HttpStatusCode == 200)
+            if(res.HttpStatusCode == ActionResultCode.OK)
             {
                 return res.Data;
             }
