@@ -45,7 +45,7 @@ namespace LanreRo.Core.Message
 
         public MessageDto Get(Guid id)
         {
-            MessageDto MessageDto = null;
+            MessageDto message = null;
 
             // The scope is never completed here, since the read changes nothing.
             using(DBTransactionScope tx = new DBTransactionScope())
@@ -53,11 +53,11 @@ namespace LanreRo.Core.Message
                 Dao.Contract.DataObject.Message msg = MessageDao.Find(id.ToString());
                 if(msg != null)
                 {
-                    MessageDto = JsonConvert.DeserializeObject<MessageDto>(msg.Value);
+                    message = JsonConvert.DeserializeObject<MessageDto>(msg.Value);
                 }
             }
 
-            return MessageDto;
+            return message;
         }
 
         public bool Store(MessageDto dto, SynchronizationStatus status = SynchronizationStatus.NotSynchronized)
@@ -92,9 +92,9 @@ namespace LanreRo.Core.Message
         {
             using (DBTransactionScope tx = new DBTransactionScope())
             {
-                // Status 1 selects messages waiting for synchronization; a null list gives an
+                // NotSynchronized selects messages waiting for synchronization; a null list gives an
                 // empty result.
-                IList<Dao.Contract.DataObject.Message> messages = MessageDao.ListOrdersByStatus(1);
+                IList<Dao.Contract.DataObject.Message> messages = MessageDao.ListOrdersByStatus((int)SynchronizationStatus.NotSynchronized);
                 if (messages != null)
                 {
                     return messages.Select(x => JsonConvert.DeserializeObject<MessageDto>(x.Value)).ToList();

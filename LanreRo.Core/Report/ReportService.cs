@@ -203,9 +203,8 @@ namespace LanreRo.Core.Report
             {
             using (var tr = new DBTransactionScope())
                 {
-                // Status 1 is read as pending upload; it must match the numeric value of the
-                // SynchronizationStatus that Store writes for reports still to be sent.
-                var reports = ReportDao.ListOrdersByStatus(1);
+                // NotSynchronized is what Store writes for reports still to be sent.
+                var reports = ReportDao.ListOrdersByStatus((int)SynchronizationStatus.NotSynchronized);
 
                 if (reports != null)
                     {
