@@ -43,14 +43,14 @@ namespace LanreRo.Core.Report
 
 		private async Task<ReportSearchResultDto> DoRemotelyList(DateTime? createdDate, UserDto author, bool isSync)
 		{
-            ReportSearchDto x= new ReportSearchDto
+            ReportSearchDto search= new ReportSearchDto
 		    {
 				IsSync = isSync,
 				CreatedDate = createdDate,
 				Author = author            
 			};
 			
-			var response = await JsonClient.RequestAsync<ReportSearchResultDto>(x, "Report.List", Method.POST, ContentType.JSON);
+			var response = await JsonClient.RequestAsync<ReportSearchResultDto>(search, "Report.List", Method.POST, ContentType.JSON);
 			
 			if (response.HttpStatusCode == (int)System.Net.HttpStatusCode.OK)
 			{
@@ -66,7 +66,7 @@ namespace LanreRo.Core.Report
 		{
 			return await Task.Run(() => {
 				
-				ReportSearchResultDto report = new ReportSearchResultDto {
+				ReportSearchResultDto result = new ReportSearchResultDto {
 					Reports = ReportService.Search()
 				};
 
@@ -74,11 +74,11 @@ namespace LanreRo.Core.Report
 				// calendar day as createdDate, newest first. A null createdDate makes the
 				// predicate false for every row, so the list comes back empty. The author filter
 				// is not applied here.
-				report.Reports = report.Reports.Where(x => createdDate.HasValue && ((x.CreatedDate.Date == createdDate.Value.Date) && x.Status == (int)ReportStatus.Complete)).OrderByDescending(x=> x.CreatedDate).ToList();		
+				result.Reports = result.Reports.Where(x => createdDate.HasValue && ((x.CreatedDate.Date == createdDate.Value.Date) && x.Status == (int)ReportStatus.Complete)).OrderByDescending(x=> x.CreatedDate).ToList();		
 				// Offset and Total both equal the count, because the local list is never paged.
-				report.Offset = report.Reports.Count;
-				report.Total = report.Reports.Count;
-				return report;
+				result.Offset = result.Reports.Count;
+				result.Total = result.Reports.Count;
+				return result;
 			});
 		}
 
@@ -222,9 +222,9 @@ namespace LanreRo.Core.Report
 
 		private async Task<SendMessageResultDto>  DoRemotelySendMessage (string phonenumber, string otp)
 		{
-			var x = new { phonenumber = phonenumber, otp = otp};
+			var values = new { phonenumber = phonenumber, otp = otp};
 			
-			var response = await JsonClient.RequestAsync<SendMessageResultDto>(x, "Report.SendMessage", Method.POST, ContentType.JSON);
+			var response = await JsonClient.RequestAsync<SendMessageResultDto>(values, "Report.SendMessage", Method.POST, ContentType.JSON);
 			
 			if (response.HttpStatusCode == (int)System.Net.HttpStatusCode.OK)
 			{
