@@ -57,8 +57,8 @@ namespace LanreRo.Core.Report
                 var resultsDao = ReportTemplateDao.Search();
                 foreach (var item in resultsDao)
                     {
-                    var report = JsonConvert.DeserializeObject<ReportTemplateDto>(item.Value);
-                    reportTemplates.Add(report);
+                    var template = JsonConvert.DeserializeObject<ReportTemplateDto>(item.Value);
+                    reportTemplates.Add(template);
                     }
                 tr.Complete();
                 }
@@ -109,10 +109,10 @@ namespace LanreRo.Core.Report
 
             using (var tr = new DBTransactionScope())
                 {
-                ReportTemplate report = ReportTemplateDao.Find(id.ToString());
-                if (report != null)
+                ReportTemplate template = ReportTemplateDao.Find(id.ToString());
+                if (template != null)
                     {
-                    dto = JsonConvert.DeserializeObject<ReportTemplateDto>(report.Value);
+                    dto = JsonConvert.DeserializeObject<ReportTemplateDto>(template.Value);
                     }
                 }
 
@@ -153,20 +153,20 @@ namespace LanreRo.Core.Report
             using (var tr = new DBTransactionScope())
                 {
 
-                var report = new ReportTemplate();
+                var template = new ReportTemplate();
 
                 if (dto.Id == Guid.Empty)
                     {
                     dto.Id = Guid.NewGuid();
                     }
-                report.ObjectId = dto.Id;
-                report.Status = (int)status;
+                template.ObjectId = dto.Id;
+                template.Status = (int)status;
                 // Label is copied into its own column besides the JSON so templates can be read by
                 // label without parsing Value.
-                report.Label = dto.Label;
-                report.Value = JsonConvert.SerializeObject(dto, Formatting.None, new JsonSerializerSettings{Formatting = Formatting.None, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
+                template.Label = dto.Label;
+                template.Value = JsonConvert.SerializeObject(dto, Formatting.None, new JsonSerializerSettings{Formatting = Formatting.None, ReferenceLoopHandling = ReferenceLoopHandling.Ignore });
 
-                ReportTemplateDao.Save(report);
+                ReportTemplateDao.Save(template);
                 tr.Complete();
 
                 }

@@ -18,9 +18,9 @@ namespace LanreRo.Core.Report.Dao
             {
             using (var tr = new DBTransactionScope())
                 {
-                var report = GetConnection().Find<ReportTemplate>(entity.Id);
+                var template = GetConnection().Find<ReportTemplate>(entity.Id);
                 tr.Complete();
-                return object.Equals(report, null);
+                return object.Equals(template, null);
                 }
             }
 

@@ -17,9 +17,9 @@ namespace LanreRo.Core.Report.Dao
             {
             using (var tr = new DBTransactionScope())
                 {
-                var report = GetConnection().Find<TemplateRole>(entity.Id);
+                var templateRole = GetConnection().Find<TemplateRole>(entity.Id);
                 tr.Complete();
-                return object.Equals(report, null);
+                return object.Equals(templateRole, null);
                 }
             }
 
