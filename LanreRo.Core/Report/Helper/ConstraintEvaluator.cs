@@ -24,9 +24,9 @@ namespace LanreRo.Core.Report.Helper
                         // Single throws when the dependent field is missing or appears more than
                         // once. The catch below swallows that and any evaluation error, so such a
                         // constraint is skipped and leaves visibility unchanged.
-                        var orderField = fields.Single(x => x.Id == constraint.DependentOnId);
+                        var dependentField = fields.Single(x => x.Id == constraint.DependentOnId);
 
-                        if (!EvaluateCondition(constraint.ValueType, constraint.Operator, constraint.Value, orderField.Value))
+                        if (!EvaluateCondition(constraint.ValueType, constraint.Operator, constraint.Value, dependentField.Value))
                             {
                             visible = false;
                             break;
@@ -61,9 +61,9 @@ namespace LanreRo.Core.Report.Helper
                     mandatory = true;
                     // Unlike visibility, a missing or duplicated dependent field or a bad value
                     // here throws to the caller.
-                    var orderField = fields.Single(x => x.Id == constraint.DependentOnId);
+                    var dependentField = fields.Single(x => x.Id == constraint.DependentOnId);
 
-                    if (!EvaluateCondition(constraint.ValueType, constraint.Operator, constraint.Value, orderField.Value))
+                    if (!EvaluateCondition(constraint.ValueType, constraint.Operator, constraint.Value, dependentField.Value))
                         {
                         mandatory = false;
                         break;
