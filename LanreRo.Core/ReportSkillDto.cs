@@ -17,14 +17,14 @@ public class ReportSkillDto
 		{
 			// Only the first selected level counts; with none selected the score is 0, so an
 			// unscored skill reads as zero rather than failing.
-			ReportSkillLevelDto s = SkillLevels.FirstOrDefault(x => x.Selected);
+			ReportSkillLevelDto selectedLevel = SkillLevels.FirstOrDefault(x => x.Selected);
 
-			if (s == null)
+			if (selectedLevel == null)
 			{
 				return (float)Math.Round(0.00, 2);
 			}
 
-			return (float)Math.Round(s.SkillLevelScore, 2);
+			return (float)Math.Round(selectedLevel.SkillLevelScore, 2);
 		}
 	}
 
@@ -35,10 +35,10 @@ public class ReportSkillDto
 		{
 			// Unlike ScoreValue this reads the level's own Score and ignores LevelInfo, so the two
 			// can differ for the same selection.
-			var l = SkillLevels.FirstOrDefault(x => x.Selected)?.Score;
-			if (l != null)
+			var score = SkillLevels.FirstOrDefault(x => x.Selected)?.Score;
+			if (score != null)
 			{
-				return (float) Math.Round(l.Value, 2);
+				return (float) Math.Round(score.Value, 2);
 			}
 
 			return (float) Math.Round(0.00, 2);

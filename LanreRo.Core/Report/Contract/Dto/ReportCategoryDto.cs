@@ -35,8 +35,7 @@ namespace LanreRo.Core.Report.Contract.Dto
                 float maxScore = 0;
                 foreach(ReportSkillDto skill in this.Skills)
                 {
-                    float tmp = skill.SkillLevels.Max(x => x.SkillLevelScore);
-                    maxScore += tmp;
+                    maxScore += skill.SkillLevels.Max(x => x.SkillLevelScore);
                 }
                 return (float) Math.Round(maxScore, 2);
             }
