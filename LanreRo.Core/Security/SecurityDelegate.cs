@@ -164,12 +164,12 @@ namespace LanreRo.Core.Security
 
         private async Task<UserSearchResultDto> DoRemotelyUserList(Guid tenantId, UserDto parent)
         {
-            var createuser = new
+            var values = new
             {
                 tenantId = tenantId,
                 parent = parent,
             };
-            Result<UserSearchResultDto> res = await JsonClient.RequestAsync<UserSearchResultDto>(createuser, "User.List", Method.POST);
+            Result<UserSearchResultDto> res = await JsonClient.RequestAsync<UserSearchResultDto>(values, "User.List", Method.POST);
             if (res.HttpStatusCode == ActionResultCode.OK)
             {
                 try

@@ -70,19 +70,19 @@ namespace LanreRo.Core.Security.Dao
             using (DBTransactionScope scope = new DBTransactionScope())
             {
                 List<User> dbUsers = GetConnection().Table<User>().ToList();
-                List<User> firstPart = dbUsers.Where(x => x.ParentId == parent.Id.ToString()).ToList();
-                List<User> secondPart = new List<User>();
-                foreach (User u in firstPart)
+                List<User> children = dbUsers.Where(x => x.ParentId == parent.Id.ToString()).ToList();
+                List<User> users = new List<User>();
+                foreach (User child in children)
                 {
-                    secondPart.Add(u);
-                    foreach (User child in dbUsers.Where(x => x.ParentId == u.Id).ToList())
+                    users.Add(child);
+                    foreach (User grandchild in dbUsers.Where(x => x.ParentId == child.Id).ToList())
                     {
-                        secondPart.Add(child);
+                        users.Add(grandchild);
                     }
                 }
-                secondPart = secondPart.OrderBy(x => x.Name).ToList();
+                users = users.OrderBy(x => x.Name).ToList();
                 scope.Complete();
-                return secondPart;
+                return users;
             }
         }
     }
