@@ -216,7 +216,7 @@ namespace LanreRo.Core.ViewModels.Report
         private async void DoDeleteCommand()
         {
             var message = TextSource.GetText("msgDeleteConfirm");
-            var isSuccess =
+            var confirmed =
                 await
                     Resolver.CurrentResolver.Resolve<ICalnetroPrompt>()
                         .ConfirmAsync(message,
@@ -224,7 +224,7 @@ namespace LanreRo.Core.ViewModels.Report
                             TextSource.GetText("msgYes"),
                             TextSource.GetText("msgNo"));
             // A declined confirmation does nothing and shows no busy indicator.
-            if (isSuccess)
+            if (confirmed)
             {
                 Messenger.Publish(new BackgroundActivityMessage(this) { IsActive = true });
                 try
@@ -296,8 +296,7 @@ namespace LanreRo.Core.ViewModels.Report
             Messenger.Publish(new BackgroundActivityMessage(this) { IsActive = true });
             try
             {
-                var result = await ReportDelegate.Detail(ReportId);
-                Report = result;
+                Report = await ReportDelegate.Detail(ReportId);
             }
             catch (Exception ex)
             {

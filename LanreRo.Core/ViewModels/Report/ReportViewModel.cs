@@ -55,10 +55,10 @@ namespace LanreRo.Core.ViewModels.Report
 				// Only fields whose constraints depend on the changed field are re-evaluated, and
 				// the same ones are published through ChangedFields so the view can refresh just
 				// those rows.
-				var dfields = Fields.SelectMany(x => x.Constraints).Where(x => x.DependentOnId == message.Field.Id).Select(x => x.ReportField).Distinct().ToList();
-				var list = Fields.Where(x => dfields.Contains(x.Id)).ToList();
+				var dependentFieldIds = Fields.SelectMany(x => x.Constraints).Where(x => x.DependentOnId == message.Field.Id).Select(x => x.ReportField).Distinct().ToList();
+				var dependentFields = Fields.Where(x => dependentFieldIds.Contains(x.Id)).ToList();
 
-				foreach(var field in list)
+				foreach(var field in dependentFields)
 				{
 					// Constraints are evaluated against every field in the template, not just the
 					// current group, so a field can depend on an answer given on an earlier page.
@@ -67,7 +67,7 @@ namespace LanreRo.Core.ViewModels.Report
 					field.IsMandatory = ConstraintEvaluator.EvaluateMandatory(field, Template.Groups.SelectMany(x => x.Fields));
 				}
 
-				this.ChangedFields = list;
+				this.ChangedFields = dependentFields;
 
 			});
 
@@ -640,18 +640,18 @@ namespace LanreRo.Core.ViewModels.Report
 			{
 				// An empty ReportId together with the template id requests a blank report built
 				// from that template.
-				var r = await ReportDelegate.Detail(ReportId, SelectedTemplateId);
-				if(r != null)
+				var report = await ReportDelegate.Detail(ReportId, SelectedTemplateId);
+				if(report != null)
 				{
 					// An empty Id marks a report that has not been saved yet. For the Report
 					// template type, the subject user comes from the session rather than the
 					// current user.
-					if(r.Id == Guid.Empty)
+					if(report.Id == Guid.Empty)
 					{
-						r.Author = CurrentUser;
-						r.User = r.Template.Type == TemplateType.Report ? Session.Get<UserDto>(SelectedUserKey) : CurrentUser;
+						report.Author = CurrentUser;
+						report.User = report.Template.Type == TemplateType.Report ? Session.Get<UserDto>(SelectedUserKey) : CurrentUser;
 					}
-					Report = r;
+					Report = report;
 				}
 			}
 			catch (Exception e)
