@@ -78,8 +78,8 @@ namespace LanreRo.Core.ViewModels.Login
             Messenger.Publish(new BackgroundActivityMessage(this) { IsActive = true });
             try
             {
-                var r = await SecurityDelegate.ForgotPassword(Email);
-                if (r.IsValid)
+                var result = await SecurityDelegate.ForgotPassword(Email);
+                if (result.IsValid)
                 {
                     // The flag is set before the alert is awaited, so bindings can react while the
                     // alert is still shown.

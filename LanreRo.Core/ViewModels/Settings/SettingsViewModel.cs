@@ -26,7 +26,7 @@ namespace LanreRo.Core.ViewModels.Settings
     {
         #region Fields.
 
-        private MvxSubscriptionToken token1 = null;
+        private MvxSubscriptionToken _networkStatusToken = null;
         private string _selectedTheme;
         private bool _isOnline;
         private SynchronizationInfoDto _syncInfo;
@@ -92,7 +92,7 @@ namespace LanreRo.Core.ViewModels.Settings
             _isOnline = ns.IsConnected;
             // The token has to stay referenced in this field, or the messenger subscription may be
             // dropped and network-status changes would no longer reach this view model.
-            token1 = Messenger.Subscribe<NetworkStatusChangedMessage>((message) =>
+            _networkStatusToken = Messenger.Subscribe<NetworkStatusChangedMessage>((message) =>
             {
                 IsOnline = message.IsOnlineMode;
                 // Refreshes every binding, not just the online flags, because other text on the
