@@ -109,11 +109,11 @@ namespace LanreRo.Core.ViewModels.Template
 
 	    /// <summary>
 	    /// The category goes into Session before navigation because TemplateSkillViewModel.Init
-	    /// reads "SelectedCategory".
+	    /// reads SelectedCategoryKey.
 	    /// </summary>
 	    private void DoCategorySelectedCommand(ReportCategoryDto category)
 	    {
-	        Session.Add("SelectedCategory", category);
+	        Session.Add(SelectedCategoryKey, category);
 	        ShowViewModel<TemplateSkillViewModel>();
 	    }
 

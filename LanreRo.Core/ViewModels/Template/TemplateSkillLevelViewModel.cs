@@ -38,7 +38,7 @@ namespace LanreRo.Core.ViewModels.Template
 	    {
             Template = Session.Get<ReportTemplateDto>("TemplateView");
             Categories = Template.Groups.First(x => x.Type == ReportFieldGroupType.Skill).Categories;
-            Category = Session.Get<ReportCategoryDto>("SelectedCategory");
+            Category = Session.Get<ReportCategoryDto>(SelectedCategoryKey);
             Skill = Session.Get<ReportSkillDto>("SelectedSkill");
 	    }
 

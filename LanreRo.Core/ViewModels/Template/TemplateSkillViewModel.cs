@@ -11,7 +11,7 @@ using Calnetro.Core.CommonBusiness;
 namespace LanreRo.Core.ViewModels.Template
 {
 	/// <summary>
-	/// Lists the skills of the category stored in Session under "SelectedCategory".
+	/// Lists the skills of the category stored in Session under SelectedCategoryKey.
 	/// </summary>
 	public class TemplateSkillViewModel : BaseViewModel
 	{
@@ -29,7 +29,7 @@ namespace LanreRo.Core.ViewModels.Template
 
 	    public void Init()
 	    {
-	        Category = Session.Get<ReportCategoryDto>("SelectedCategory");
+	        Category = Session.Get<ReportCategoryDto>(SelectedCategoryKey);
             // Skills does not raise a change notification, so it must be set here, before the view
             // binds.
             Skills = Category.Skills;
