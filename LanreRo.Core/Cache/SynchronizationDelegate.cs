@@ -201,8 +201,8 @@ namespace LanreRo.Core.Cache
                     : await ReportDelegate.List(null, BaseAppSession.Current.Get<UserDto>("CurrentUser"), true);
 
                 // resave all reports that are fetched with all documents...
-			    int mcount = repSearch.Reports.Count;
-			    for (int i = 0; i < mcount; i++)
+			    int total = repSearch.Reports.Count;
+			    for (int i = 0; i < total; i++)
 			    {
 			        var report = repSearch.Reports[i];
 			        // The list gives summaries, so each report's detail is fetched and stored on
