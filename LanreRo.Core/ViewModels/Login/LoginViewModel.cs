@@ -254,7 +254,7 @@ namespace LanreRo.Core.ViewModels.Login
                                 await CrossShare.Current.OpenBrowser(res.Version.AndroidUrl);
                                 break;
                             case Plugin.DeviceInfo.Abstractions.Platform.iOS:
-                                await CrossShare.Current.OpenBrowser(res.Version.IosUrl, new Plugin.Share.Abstractions.BrowserOptions { UseSafariWebViewController = (false) });
+                                await CrossShare.Current.OpenBrowser(res.Version.IosUrl, new Plugin.Share.Abstractions.BrowserOptions { UseSafariWebViewController = false });
                                 break;
                             case Plugin.DeviceInfo.Abstractions.Platform.WindowsPhone:
                             case Plugin.DeviceInfo.Abstractions.Platform.Windows:
