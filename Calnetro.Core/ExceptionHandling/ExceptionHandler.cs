@@ -42,7 +42,7 @@ namespace Calnetro.Core.ExceptionHandling
 		/// </summary>
 		public Exception HandleException (Exception exception, Guid handlingInstanceId, IDictionary<string, object> context)
 		{
-			var msgres = (string)null;
+			string msgres = null;
             Context = context;
 			if (context != null) {
 				if (context.ContainsKey (MessengerKey)) {
@@ -55,16 +55,16 @@ namespace Calnetro.Core.ExceptionHandling
 				}
 			}
 
-			var isNotShown = new Nullable<bool>(false);
+			var isShown = new Nullable<bool>(false);
 			if (context != null && context.ContainsKey (ExceptionShown)) {
 			    // A value that is not a bool gives null here, which is treated as not shown.
-			    isNotShown = context [ExceptionShown] as Nullable<bool>;
+			    isShown = context [ExceptionShown] as Nullable<bool>;
 			} else if (context != null) {
 				// Seeds the flag so that SetShown and later handlers find the key.
 				context [ExceptionShown] = false;
 			}
-			if (isNotShown.HasValue &&
-			    isNotShown.Value) {
+			if (isShown.HasValue &&
+			    isShown.Value) {
 				return exception;
 			}
 
