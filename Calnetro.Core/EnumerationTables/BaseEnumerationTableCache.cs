@@ -17,18 +17,18 @@ namespace Calnetro.Core.EnumerationTables
         public T Get<T>(string name) where T : class
         {
             var key = GetKey(typeof(T), name);
-            object o = null;
-            m_cache.TryGetValue(key, out o);
+            object value = null;
+            m_cache.TryGetValue(key, out value);
             // A miss and a stored value of another type both return null.
-            return o as T;
+            return value as T;
         }
 
-        public void Add(object o, string name)
+        public void Add(object value, string name)
         {
-            AssertUtils.ArgumentNotNull(o, "value");
+            AssertUtils.ArgumentNotNull(value, "value");
             // Keyed by the runtime type, while Get and Invalidate use typeof(T). Dictionary.Add
             // throws if the key already exists, so call Invalidate first to replace an entry.
-            m_cache.Add(GetKey(o.GetType(), name), o);
+            m_cache.Add(GetKey(value.GetType(), name), value);
         }
 
         /// <summary>
@@ -36,12 +36,12 @@ namespace Calnetro.Core.EnumerationTables
         /// "__enum__Colors". Unnamed entries use the type's short name, so same-named types in
         /// different namespaces share a key.
         /// </summary>
-        private string GetKey(Type t, string pkey)
+        private string GetKey(Type t, string name)
         {
-            var result = (string)null;
-            if (!string.IsNullOrEmpty(pkey))
+            string result;
+            if (!string.IsNullOrEmpty(name))
             {
-                result = Key + pkey;
+                result = Key + name;
             }
             else
             {

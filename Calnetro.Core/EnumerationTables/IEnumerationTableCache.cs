@@ -7,7 +7,7 @@ namespace Calnetro.Core.EnumerationTables
   {
     T Get<T>(string name) where T : class;
 
-    void Add (object o, string key);
+    void Add (object value, string key);
 
     void Invalidate<T>(string name) where T :class;
 

@@ -5,7 +5,7 @@ namespace Calnetro.Core.ModuleSettings
     public abstract class AbstractSettingsProvider<T> : ISettingsProvider<T>
         where T : class
     {
-        public abstract T ParseSettings(object o);
+        public abstract T ParseSettings(object loadedSettings);
 
         public abstract object LoadSettings();
 
@@ -33,8 +33,7 @@ namespace Calnetro.Core.ModuleSettings
                 T result = Cache.Get<T>(GetCacheName());
                 if (result == null)
                 {
-                    var o = LoadSettings();
-                    result = ParseSettings(o);
+                    result = ParseSettings(LoadSettings());
                     Cache.Add(result, GetCacheName());
                 }
 

@@ -11,14 +11,14 @@ namespace Calnetro.Core.ModuleSettings
 
         public T Get<T>(string name) where T : class
         {
-            object o;
-            _cache.TryGetValue(name, out o);
-            return o as T;
+            object value;
+            _cache.TryGetValue(name, out value);
+            return value as T;
         }
 
-        public void Add(object o, string key)
+        public void Add(object value, string key)
         {
-            _cache[key] = o;
+            _cache[key] = value;
         }
 
         public void Remove(string key)

@@ -27,32 +27,31 @@ namespace Calnetro.Core.Session
         {
             lock (_obj)
             {
-                var result = default(T);
-                object temp = null;
-                if (_storage.TryGetValue(key, out temp))
+                object value = null;
+                if (_storage.TryGetValue(key, out value))
                 {
                     // The cast is checked only at runtime; a stored value of another type throws
                     // InvalidCastException.
-                    return (T)temp;
+                    return (T)value;
                 }
                 // A missing key gives default(T), which cannot be told apart from a stored 0 or
                 // false.
-                return result;
+                return default(T);
             }
         }
 
-        public void Add(string key, object o)
+        public void Add(string key, object value)
         {
             lock (_obj)
             {
                 // Adding null removes the key, so the store never holds null values.
-                if (o == null)
+                if (value == null)
                 {
                     _storage.Remove(key);
                     return;
                 }
 
-                _storage[key] = o;
+                _storage[key] = value;
             }
         }
 

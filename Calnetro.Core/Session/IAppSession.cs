@@ -7,7 +7,7 @@ namespace Calnetro.Core.Session
   {
     T Get<T>(string key);
 
-    void Add(string key, object o);
+    void Add(string key, object value);
 
     /// <summary>
     /// Removes specifiec key from session. 
