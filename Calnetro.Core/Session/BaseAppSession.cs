@@ -21,11 +21,11 @@ namespace Calnetro.Core.Session
 
         private Dictionary<string, object> _storage = new Dictionary<string, object>();
 
-        private object _obj = new object();
+        private object _lock = new object();
 
         public T Get<T>(string key)
         {
-            lock (_obj)
+            lock (_lock)
             {
                 object value = null;
                 if (_storage.TryGetValue(key, out value))
@@ -42,7 +42,7 @@ namespace Calnetro.Core.Session
 
         public void Add(string key, object value)
         {
-            lock (_obj)
+            lock (_lock)
             {
                 // Adding null removes the key, so the store never holds null values.
                 if (value == null)
@@ -57,7 +57,7 @@ namespace Calnetro.Core.Session
 
         public void Remove(string key)
         {
-            lock (_obj)
+            lock (_lock)
             {
                 _storage.Remove(key);
             }
@@ -65,7 +65,7 @@ namespace Calnetro.Core.Session
 
         public void Clear()
         {
-            lock (_obj)
+            lock (_lock)
             {
                 _storage.Clear();
             }
