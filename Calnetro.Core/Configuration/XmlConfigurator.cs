@@ -26,7 +26,7 @@ namespace Calnetro.Core.Configuration
 
         private XDocument Config { get; set; }
 
-        private IPropertyPlaceholder _pp = null;
+        private IPropertyPlaceholder _propertyPlaceholder = null;
 
         /// <summary>
         /// Resolved on first use rather than in the constructor. It only needs to be registered
@@ -36,11 +36,11 @@ namespace Calnetro.Core.Configuration
         {
             get
             {
-                if (_pp == null)
+                if (_propertyPlaceholder == null)
                 {
-                    _pp = CurrentResolver.Resolve<IPropertyPlaceholder>();
+                    _propertyPlaceholder = CurrentResolver.Resolve<IPropertyPlaceholder>();
                 }
-                return _pp;
+                return _propertyPlaceholder;
             }
         }
 
