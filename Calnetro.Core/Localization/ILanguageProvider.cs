@@ -3,12 +3,12 @@ using System.Collections.Generic;
 namespace Calnetro.Core.Localization
 {
   /// <summary>
-  /// All maps keys to translated text; ET lists the languages.
+  /// All maps language codes to language names; Languages lists them as Language items.
   /// </summary>
   public interface ILanguageProvider
   {
     Dictionary<string,string> All { get; set; }
 
-    List<Language> ET { get; }
+    List<Language> Languages { get; }
   }
 }

@@ -6,7 +6,7 @@ namespace Calnetro.Core.Localization
 {
 	public class LanguageProvider : ILanguageProvider
 	{
-		List<Language> _et;
+		List<Language> _languages;
 		public Dictionary<string, string> All
 		{
 			get;
@@ -17,19 +17,19 @@ namespace Calnetro.Core.Localization
 		/// Built once from All on first read, so later changes to All are not reflected in the
 		/// list.
 		/// </summary>
-		public List<Language> ET
+		public List<Language> Languages
 		{
 			get
 			{
-				if (_et == null)
+				if (_languages == null)
 				{
-					_et = new List<Language>();
-					foreach (var o in this.All)
+					_languages = new List<Language>();
+					foreach (var entry in this.All)
 					{
-						_et.Add(new Language { LangCode = o.Key, LangName = o.Value });
+						_languages.Add(new Language { LangCode = entry.Key, LangName = entry.Value });
 					}
 				}
-				return _et;
+				return _languages;
 			}
 		}
 

@@ -63,7 +63,7 @@ namespace LanreRo.Core.ViewModels.Login
             Builder = builder;
             Messenger = messenger;
             SecurityDelegate = securityDelegate;
-            Languages = langProvider.ET;
+            Languages = langProvider.Languages;
             // Throws InvalidOperationException if the provider list has no "en-US" entry.
             // Assigning through the property also loads that language's resources at construction.
             Language = Languages.First(x => x.LangCode == "en-US");
