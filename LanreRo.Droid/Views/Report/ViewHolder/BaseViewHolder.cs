@@ -14,7 +14,7 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 		/// Called on every bind. Subclasses build their control on the first call and update it
 		/// after that.
 		/// </summary>
-		public abstract void ConfigureViewHolder(T obj);
+		public abstract void ConfigureViewHolder(T item);
 
 		public BaseViewHolder(View itemView, IMvxAndroidBindingContext context) : base(itemView, context)
 		{

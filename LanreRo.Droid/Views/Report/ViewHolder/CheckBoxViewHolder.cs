@@ -17,18 +17,18 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			 _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A recycled holder already owns a control. Updating it instead of adding another
 			// keeps the placeholder at one child.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// The control is built only once per holder, from the first field bound to it.
-			_control = new CheckboxControl(ItemView.Context, obj);
+			_control = new CheckboxControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

@@ -17,19 +17,19 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
             _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
         }
 
-        public override void ConfigureViewHolder(ReportFieldDto obj)
+        public override void ConfigureViewHolder(ReportFieldDto field)
         {
             // On rebind the existing GPS tag control is updated. Creating a new one here would
             // stack extra controls in the same placeholder.
             if (_control != null)
             {
-                _control.Update(obj);
+                _control.Update(field);
                 return;
             }
 
             // This runs only on the first bind, so the placeholder never holds more than one GPS
             // tag control.
-            _control = new GpsTagControl(ItemView.Context, obj);
+            _control = new GpsTagControl(ItemView.Context, field);
             _llPlaceholder.AddView(_control);
         }
     }

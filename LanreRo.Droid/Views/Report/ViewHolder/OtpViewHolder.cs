@@ -17,17 +17,17 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			 _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A recycled row reuses its OTP control. Only the first bind creates one and adds it
 			// to the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
-			_control = new OtpControl(ItemView.Context, obj);
+			_control = new OtpControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

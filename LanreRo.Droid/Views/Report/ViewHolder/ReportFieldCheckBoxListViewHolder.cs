@@ -17,18 +17,18 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			 _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// Rebinds update the existing check box list. Creating another here would duplicate it
 			// inside the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// This is reached only on the first bind of this holder. After that, only Update runs.
-			_control = new CheckBoxListControl(ItemView.Context, obj);
+			_control = new CheckBoxListControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

@@ -17,19 +17,19 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			 _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// Rebinds update the existing control. Adding a new one each time would duplicate the
 			// check box list inside the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// The control is created once, from the first field, and is updated in place for every
 			// later one.
-			_control = new CheckBoxListControlWithOptions(ItemView.Context, obj);
+			_control = new CheckBoxListControlWithOptions(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

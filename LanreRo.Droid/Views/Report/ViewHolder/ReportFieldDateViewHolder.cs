@@ -17,18 +17,18 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			_llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A recycled holder reuses its date control. Only the first bind creates one and adds
 			// it to the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// Every later bind hands the new field to Update on this same control.
-			_control = new ReportFieldDateControl(ItemView.Context, obj);
+			_control = new ReportFieldDateControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

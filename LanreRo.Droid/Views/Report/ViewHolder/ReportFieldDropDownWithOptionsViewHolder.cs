@@ -17,19 +17,19 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			 _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A recycled holder keeps its drop-down control. Rebinding updates it so the
 			// placeholder never gets a second one.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// This is reached only on the first bind. Later fields reach the control through
 			// Update.
-			_control = new DropDownControlWithOptions(ItemView.Context, obj);
+			_control = new DropDownControlWithOptions(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

@@ -17,18 +17,18 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			 _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A numbered list control that already exists is updated in place. This keeps the
 			// placeholder at a single child across rebinds.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// This runs only on the first bind. Later fields go through Update.
-			_control = new NumberedListControl(ItemView.Context, obj);
+			_control = new NumberedListControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

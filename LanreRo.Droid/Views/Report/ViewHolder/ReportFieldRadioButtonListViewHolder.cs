@@ -17,19 +17,19 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			_llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// Recycled rows reuse their radio list control. Only the first bind creates one and
 			// adds it to the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// Every later bind passes the new field to Update rather than building another
 			// control.
-			_control = new RadioButtonListControl(ItemView.Context, obj);
+			_control = new RadioButtonListControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

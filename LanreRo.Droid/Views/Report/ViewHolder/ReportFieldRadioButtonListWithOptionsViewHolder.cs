@@ -16,19 +16,19 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			 _llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A control that already exists is updated in place. Adding another would duplicate
 			// the radio list in the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// The radio list control is created once per holder, from whichever field is bound to
 			// it first.
-			_control = new RadioButtonListControlWithOptions(ItemView.Context, obj);
+			_control = new RadioButtonListControlWithOptions(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

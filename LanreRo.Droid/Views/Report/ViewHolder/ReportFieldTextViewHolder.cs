@@ -17,18 +17,18 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			_llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A recycled row updates its existing text control. This keeps exactly one control in
 			// the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// This runs only on the first bind. Later fields reach the control through Update.
-			_control = new ReportFieldTextControl(ItemView.Context, obj);
+			_control = new ReportFieldTextControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

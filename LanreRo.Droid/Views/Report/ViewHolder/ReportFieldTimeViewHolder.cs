@@ -17,18 +17,18 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			_llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A time control that already exists is updated in place. Adding another would stack
 			// them in the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// The control is created only once per holder, from the first bound field.
-			_control = new TimeControl(ItemView.Context, obj);
+			_control = new TimeControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}

@@ -17,18 +17,18 @@ namespace LanreRo.Droid.Views.Report.ViewHolder
 			_llPlaceholder = itemView.FindViewById<LinearLayout>(Resource.Id.ll_placeholder);
 		}
 
-		public override void ConfigureViewHolder(ReportFieldDto obj)
+		public override void ConfigureViewHolder(ReportFieldDto field)
 		{
 			// A recycled holder reuses its title control. Creating another would duplicate it in
 			// the placeholder.
 			if (_control != null)
 			{
-				_control.Update(obj);
+				_control.Update(field);
 				return;
 			}
 
 			// The control is built once, from the first field bound to this holder.
-			_control = new TitleControl(ItemView.Context, obj);
+			_control = new TitleControl(ItemView.Context, field);
 				_llPlaceholder.AddView(_control);
 		}
 	}
