@@ -28,19 +28,19 @@ namespace LanreRo.Droid.Views.Report
 
             var reportDto = dataContext as ReportCompleteDto;
             var statusTxt = view.FindViewById<TextView>(Resource.Id.txtStatus);
-            var dateTxt = view.FindViewById<TextView>(Resource.Id.txtNumber);
+            var numberTxt = view.FindViewById<TextView>(Resource.Id.txtNumber);
 
             // Template must not be null for a non-null report, or this throws. Rows of other
             // reports show both views again, since a recycled row may come from a skill-level report.
             if (reportDto != null && reportDto.Template.Type == TemplateType.SkillLevel)
             {
                 statusTxt.Visibility =  ViewStates.Gone;
-                dateTxt.Visibility = ViewStates.Gone;
+                numberTxt.Visibility = ViewStates.Gone;
             }
             else
             {
                 statusTxt.Visibility = ViewStates.Visible;
-                dateTxt.Visibility = ViewStates.Visible;
+                numberTxt.Visibility = ViewStates.Visible;
             }
 
             return view;
