@@ -99,8 +99,8 @@ namespace LanreRo.Droid.Controls
                     DisplayMetrics displayMetrics = context.Resources.DisplayMetrics;
                     displayWidth = ConvertPixelsToDp(displayMetrics.WidthPixels) + 200;
                     displayHeight = ConvertPixelsToDp(displayMetrics.HeightPixels) / 2;
-                    var str = "https://www.youtube.com/embed/" + media.Url;
-                    string url = "<html><body><iframe width=\"videoWidth\" height=\"videoHeight\" src=\"strUrl\"></iframe></body></html>";
+                    var embedUrl = "https://www.youtube.com/embed/" + media.Url;
+                    string html = "<html><body><iframe width=\"videoWidth\" height=\"videoHeight\" src=\"strUrl\"></iframe></body></html>";
                     WebView webView = new WebView(this.Context);
                     webView.LayoutParameters = new LinearLayout.LayoutParams(LayoutParams.MatchParent, LayoutParams.WrapContent)
                     {
@@ -125,7 +125,7 @@ namespace LanreRo.Droid.Controls
                     webView.SetWebChromeClient(new WebChromeClient());
                     webViewSettings.AllowFileAccess = true;
                     webViewSettings.SetPluginState(WebSettings.PluginState.On);
-                    var source = url.Replace("videoWidth", "100%").Replace("videoHeight", "600").Replace("strUrl", str);
+                    var source = html.Replace("videoWidth", "100%").Replace("videoHeight", "600").Replace("strUrl", embedUrl);
                     webView.LoadDataWithBaseURL(null, source, "text/html", "UTF-8", null);
 
                 }
