@@ -60,7 +60,7 @@ namespace LanreRo.Droid.Controls
                         .ErrorPlaceholder("Images/ic_error.png", ImageSource.CompiledResource).Retry(3, 200)
                         .Into(image);
                     this.AddView(image);
-                    ((View)image).Click += (object sender, System.EventArgs e) => {
+                    image.Click += (object sender, System.EventArgs e) => {
                         Calnetro.Core.Core.Resolver.CurrentResolver.Resolve<IMvxMessenger>().Publish(new ImageClickedMessage(this, media));
 
                     };
