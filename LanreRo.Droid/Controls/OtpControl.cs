@@ -34,7 +34,7 @@ namespace LanreRo.Droid.Controls
         int _countSeconds;
         string otp;
         string phoneNumber;
-        System.Timers.Timer _time;
+        System.Timers.Timer _timer;
         readonly ReportFieldDto _field;
 
         ICalnetroPrompt Prompt => Calnetro.Core.Core.Resolver.CurrentResolver.Resolve<ICalnetroPrompt>();
@@ -216,11 +216,11 @@ namespace LanreRo.Droid.Controls
                         _llSendOtp.Visibility = ViewStates.Gone;
                         _llVerifyOtp.Visibility = ViewStates.Visible;
                         _lblVerifyMsg.Text = TextSource.GetText("msgVerificationMsg") + _txtPhone.Text;
-                        _time = new System.Timers.Timer();
-                        _time.Interval = 1000;
-                        _time.Elapsed += OnTimedEvent;
+                        _timer = new System.Timers.Timer();
+                        _timer.Interval = 1000;
+                        _timer.Elapsed += OnTimedEvent;
                         _countSeconds = 30;
-                        _time.Enabled = true;
+                        _timer.Enabled = true;
                     });
                 }
                 else
@@ -241,7 +241,7 @@ namespace LanreRo.Droid.Controls
             {
                 if (_txtVerificationCode.Text == otp)
                 {
-                    _time.Stop();
+                    _timer.Stop();
                     _llSendOtp.Visibility = ViewStates.Gone;
                     _llVerifyOtp.Visibility = ViewStates.Gone;
                     _lblSucess.Visibility = ViewStates.Visible;
@@ -280,7 +280,7 @@ namespace LanreRo.Droid.Controls
                 {
                     activity.RunOnUiThread(() =>
                     {
-                        _time.Start();
+                        _timer.Start();
                     });
 
                 }
@@ -303,7 +303,7 @@ namespace LanreRo.Droid.Controls
                 _btnResend.Text = "Resend (" + _countSeconds + " seconds)";
                 if (timerCount == 2 && _countSeconds == 0)
                 {
-                    _time.Stop();
+                    _timer.Stop();
                     _llSendOtp.Visibility = ViewStates.Gone;
                     _llVerifyOtp.Visibility = ViewStates.Gone;
                     _lblSucess.Visibility = ViewStates.Visible;
@@ -316,7 +316,7 @@ namespace LanreRo.Droid.Controls
                 {
                     if (_countSeconds == 0)
                     {
-                        _time.Stop();
+                        _timer.Stop();
                         _countSeconds = 30;
                         _btnResend.Text = "Resend Otp";
                         _btnResend.Enabled = true;
