@@ -20,7 +20,7 @@ namespace LanreRo.Droid.Views.Common
         /// <summary>
         /// Set to true by default and left unchanged here.
         /// </summary>
-        protected bool isResumed = true;
+        protected bool isFirstResume = true;
         protected override void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);

@@ -88,12 +88,12 @@ namespace LanreRo.Droid.Views.Report
         protected override void OnResume()
         {
             base.OnResume();
-            // isResumed comes from the base activity. Users are reloaded only when that flag is
+            // isFirstResume comes from the base activity. Users are reloaded only when that flag is
             // set, and the flag is cleared afterwards so the reload happens once per flag.
-            if (isResumed)
+            if (isFirstResume)
             {
                 ViewModel.LoadUsersCommand.Execute(null);
-                isResumed = false;
+                isFirstResume = false;
             }
         }
     }

@@ -17,10 +17,10 @@ namespace LanreRo.Droid.Views.Template
         protected override void OnResume()
         {
             base.OnResume();
-            if (isResumed)
+            if (isFirstResume)
             {
                 ViewModel.LoadTemplateCommand.Execute(null);
-                isResumed = false;
+                isFirstResume = false;
             }
         }
     }
