@@ -88,7 +88,7 @@ namespace LanreRo.Droid.Utilities
 
         public static bool IsTabletDevice()
         {
-            return ((int) Application.Context.Resources.Configuration.ScreenLayout & (int) ScreenLayout.SizeMask) >= 3;
+            return ((int) Application.Context.Resources.Configuration.ScreenLayout & (int) ScreenLayout.SizeMask) >= (int) ScreenLayout.SizeLarge;
         }
 
         public static bool IsScreenPortrait()
