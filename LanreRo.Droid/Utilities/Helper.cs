@@ -45,10 +45,10 @@ namespace LanreRo.Droid.Utilities
             bool filter)
         {
             float ratio = Math.Min(
-                (float) maxImageSize / originalImage.Width,
-                (float) maxImageSize / originalImage.Height);
-            int width = (int) Math.Round((float) (ratio * originalImage.Width));
-            int height = (int) Math.Round((float) (ratio * originalImage.Height));
+                maxImageSize / originalImage.Width,
+                maxImageSize / originalImage.Height);
+            int width = (int) Math.Round(ratio * originalImage.Width);
+            int height = (int) Math.Round(ratio * originalImage.Height);
             Bitmap newBitmap = Bitmap.CreateScaledBitmap(originalImage, width, height, filter);
             return newBitmap;
         }
