@@ -49,8 +49,7 @@ namespace LanreRo.Droid.Utilities
                 maxImageSize / originalImage.Height);
             int width = (int) Math.Round(ratio * originalImage.Width);
             int height = (int) Math.Round(ratio * originalImage.Height);
-            Bitmap newBitmap = Bitmap.CreateScaledBitmap(originalImage, width, height, filter);
-            return newBitmap;
+            return Bitmap.CreateScaledBitmap(originalImage, width, height, filter);
         }
 
         public static Android.Graphics.Bitmap ScaleBitmap(Bitmap originalImage, int wantedWidth, int wantedHeight)
@@ -73,15 +72,13 @@ namespace LanreRo.Droid.Utilities
 
         public static int GetDipValue(float pixels)
         {
-            int dipValue = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, pixels,
+            return (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, pixels,
                 CurrentActivity.Resources.DisplayMetrics);
-            return dipValue;
         }
 
         public static int GetDimension(int resid)
         {
-            int val = (int) CurrentActivity.Resources.GetDimension(resid);
-            return val;
+            return (int) CurrentActivity.Resources.GetDimension(resid);
         }
 
         public static string CurrentSelectListType { get; set; }
@@ -192,7 +189,6 @@ namespace LanreRo.Droid.Utilities
         {
             try
             {
-                string mobile_no = number;
                 string message_text =
                     WebUtility.UrlDecode("Thank you for registering with us. Your One Time Password is :- " + otp +
                                          "\n- Sent from Alnelia");
@@ -208,7 +204,7 @@ namespace LanreRo.Droid.Utilities
 
                             {
                                 "numbers",
-                                mobile_no
+                                number
                             },
                             {
                                 "message",
@@ -219,8 +215,7 @@ namespace LanreRo.Droid.Utilities
                                 "OTPMSG"
                             },
                         });
-                    string result = System.Text.Encoding.UTF8.GetString(response);
-                    return result;
+                    return System.Text.Encoding.UTF8.GetString(response);
                 }
             }
             catch (Exception)
@@ -255,9 +250,8 @@ namespace LanreRo.Droid.Utilities
             path.MoveTo(hx, hy + r);
 
             canvas.ClipPath(path);
-            Bitmap _bmp = scaleBitmapImage;
-            canvas.DrawBitmap(_bmp,
-                new Rect(0, 0, _bmp.Width, _bmp.Height),
+            canvas.DrawBitmap(scaleBitmapImage,
+                new Rect(0, 0, scaleBitmapImage.Width, scaleBitmapImage.Height),
                 new Rect(0, 0, outputSize, outputSize), null);
 
             return output;
