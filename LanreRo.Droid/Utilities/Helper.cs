@@ -156,10 +156,10 @@ namespace LanreRo.Droid.Utilities
             }
         }
 
-        public static void HideKeyboard(View text)
+        public static void HideKeyboard(View view)
         {
             var imm = (InputMethodManager) CurrentActivity.GetSystemService(Context.InputMethodService);
-            imm.HideSoftInputFromWindow(text.WindowToken, 0);
+            imm.HideSoftInputFromWindow(view.WindowToken, 0);
         }
 
         public static string GenerateOtp()
@@ -177,8 +177,8 @@ namespace LanreRo.Droid.Utilities
                         randNum.GetBytes(buffer);
                     } while (buffer[0] >= 250);
 
-                    int temp = buffer[0] % _allowedChars.Length;
-                    otp += temp;
+                    int digit = buffer[0] % _allowedChars.Length;
+                    otp += digit;
                 }
             }
 
