@@ -45,12 +45,11 @@ namespace LanreRo.Droid.Utilities
             bool filter)
         {
             float ratio = Math.Min(
-                (float) maxImageSize / originalImage.Width,
-                (float) maxImageSize / originalImage.Height);
-            int width = (int) Math.Round((float) (ratio * originalImage.Width));
-            int height = (int) Math.Round((float) (ratio * originalImage.Height));
-            Bitmap newBitmap = Bitmap.CreateScaledBitmap(originalImage, width, height, filter);
-            return newBitmap;
+                maxImageSize / originalImage.Width,
+                maxImageSize / originalImage.Height);
+            int width = (int) Math.Round(ratio * originalImage.Width);
+            int height = (int) Math.Round(ratio * originalImage.Height);
+            return Bitmap.CreateScaledBitmap(originalImage, width, height, filter);
         }
 
         public static Android.Graphics.Bitmap ScaleBitmap(Bitmap originalImage, int wantedWidth, int wantedHeight)
@@ -73,22 +72,20 @@ namespace LanreRo.Droid.Utilities
 
         public static int GetDipValue(float pixels)
         {
-            int dipValue = (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, pixels,
+            return (int) TypedValue.ApplyDimension(ComplexUnitType.Dip, pixels,
                 CurrentActivity.Resources.DisplayMetrics);
-            return dipValue;
         }
 
         public static int GetDimension(int resid)
         {
-            int val = (int) CurrentActivity.Resources.GetDimension(resid);
-            return val;
+            return (int) CurrentActivity.Resources.GetDimension(resid);
         }
 
         public static string CurrentSelectListType { get; set; }
 
         public static bool IsTabletDevice()
         {
-            return ((int) Application.Context.Resources.Configuration.ScreenLayout & (int) ScreenLayout.SizeMask) >= 3;
+            return ((int) Application.Context.Resources.Configuration.ScreenLayout & (int) ScreenLayout.SizeMask) >= (int) ScreenLayout.SizeLarge;
         }
 
         public static bool IsScreenPortrait()
@@ -159,10 +156,10 @@ namespace LanreRo.Droid.Utilities
             }
         }
 
-        public static void HideKeyboard(View text)
+        public static void HideKeyboard(View view)
         {
             var imm = (InputMethodManager) CurrentActivity.GetSystemService(Context.InputMethodService);
-            imm.HideSoftInputFromWindow(text.WindowToken, 0);
+            imm.HideSoftInputFromWindow(view.WindowToken, 0);
         }
 
         public static string GenerateOtp()
@@ -180,8 +177,8 @@ namespace LanreRo.Droid.Utilities
                         randNum.GetBytes(buffer);
                     } while (buffer[0] >= 250);
 
-                    int temp = buffer[0] % _allowedChars.Length;
-                    otp += temp;
+                    int digit = buffer[0] % _allowedChars.Length;
+                    otp += digit;
                 }
             }
 
@@ -192,7 +189,6 @@ namespace LanreRo.Droid.Utilities
         {
             try
             {
-                string mobile_no = number;
                 string message_text =
                     WebUtility.UrlDecode("Thank you for registering with us. Your One Time Password is :- " + otp +
                                          "\n- Sent from Alnelia");
@@ -208,7 +204,7 @@ namespace LanreRo.Droid.Utilities
 
                             {
                                 "numbers",
-                                mobile_no
+                                number
                             },
                             {
                                 "message",
@@ -219,8 +215,7 @@ namespace LanreRo.Droid.Utilities
                                 "OTPMSG"
                             },
                         });
-                    string result = System.Text.Encoding.UTF8.GetString(response);
-                    return result;
+                    return System.Text.Encoding.UTF8.GetString(response);
                 }
             }
             catch (Exception)
@@ -255,9 +250,8 @@ namespace LanreRo.Droid.Utilities
             path.MoveTo(hx, hy + r);
 
             canvas.ClipPath(path);
-            Bitmap _bmp = scaleBitmapImage;
-            canvas.DrawBitmap(_bmp,
-                new Rect(0, 0, _bmp.Width, _bmp.Height),
+            canvas.DrawBitmap(scaleBitmapImage,
+                new Rect(0, 0, scaleBitmapImage.Width, scaleBitmapImage.Height),
                 new Rect(0, 0, outputSize, outputSize), null);
 
             return output;
